@@ -1,0 +1,11 @@
+// Scene GamePlayZalrotro.
+using UnityEngine;
+using UnityEngine.UI;
+using static SceneKit;
+
+public static partial class Scenes
+{
+	public static void GamePlayZalrotro()
+	{
+	}
+}

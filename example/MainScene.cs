@@ -1,0 +1,11 @@
+// Scene Main.
+using UnityEngine;
+using UnityEngine.UI;
+using static SceneKit;
+
+public static partial class Scenes
+{
+	public static void Main()
+	{
+	}
+}
