@@ -128,11 +128,11 @@ public class ChristmasOffers : MonoBehaviour {
 	
 	
 		if(Gift == christmasgift.All_Levels){
-			IntegrationManager.Instance.Purchase_NonConsumable("unlock_all");
+			IntegrationManager.Instance.Purchase_NonConsumable("unlock_levels");
 
 		}
 		else if(Gift == christmasgift.All_Items){
-			IntegrationManager.Instance.Purchase_NonConsumable("unlock_levels");
+			IntegrationManager.Instance.Purchase_NonConsumable("unlock_all");
 		}
 	}
 

@@ -49,6 +49,8 @@ public class GameDataReader : MonoBehaviour {
         {
             this.ReadingSeason(GameData.text);
         }
+        GunStoreData = (TextAsset)Resources.Load("CustomData/GunStore");
+        this.ReadingGunStore(GunStoreData.text);
 
     }
 

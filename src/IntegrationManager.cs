@@ -398,7 +398,7 @@ public class IntegrationManager:MonoBehaviour {
 					{}
 					else
 					{
-						if(_reward=="DoubleReward")
+						if(typeOfReward=="DoubleReward")
 						{
 							GameUp control=FindObjectOfType<GameUp>();
 							control.doubleReward("completed");
@@ -417,7 +417,7 @@ public class IntegrationManager:MonoBehaviour {
 				}
 				if ( adState.Equals("incentivized_result_incomplete") ) {
 
-					if(_reward=="DoubleReward")
+					if(typeOfReward=="DoubleReward")
 					{
 						GameUp control=FindObjectOfType<GameUp>();
 						control.doubleReward("incomplete");
@@ -427,10 +427,11 @@ public class IntegrationManager:MonoBehaviour {
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener(listener);
+			HZIncentivizedAd.Show();
 		}
 		else
 		{
-			if(_reward=="DoubleReward")
+			if(typeOfReward=="DoubleReward")
 			{
 				GameUp control=FindObjectOfType<GameUp>();
 				control.doubleReward("failed");
@@ -472,6 +473,7 @@ public class IntegrationManager:MonoBehaviour {
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener(listener);
+			HZIncentivizedAd.Show();
 		}
 		else if(NeedPopup)
 		{

@@ -205,7 +205,7 @@ public class PlayerItems : MonoBehaviour {
 				});
 				ActionBtnTxt.text = "Upgrade";
 				priceIcon.overrideSprite = sp_Cash;
-				priceTXT.text = myItems[selectedItemIndex].UpgradePrices[selectedItemIndex].ToString();
+				priceTXT.text = myItems[selectedItemIndex].UpgradePrices[myItems[selectedItemIndex].IndexOfUpgrade].ToString();
 			}
 			else if(PlayerPrefs.GetString(myItems[selectedItemIndex].Name) == "Unpurchased"){
 				ActionButton.onClick.RemoveAllListeners();
@@ -249,7 +249,7 @@ public class PlayerItems : MonoBehaviour {
 	}
 	public void HandlePurchased(){
 		if (myItems [selectedItemIndex].IndexOfUpgrade < myItems [selectedItemIndex].Damage.Values.Length) {
-			if (GC.buyFromCash(myItems [selectedItemIndex].getUpgradePrice (selectedItemIndex))) {
+			if (GC.buyFromCash(myItems [selectedItemIndex].getUpgradePrice (myItems [selectedItemIndex].IndexOfUpgrade))) {
 				int temp = PlayerPrefs.GetInt (myItems [selectedItemIndex].Name + "_Upgrade") + 1;
 				if (temp >= myItems [selectedItemIndex].Damage.Values.Length) {
 					temp = myItems [selectedItemIndex].Damage.Values.Length - 1;
