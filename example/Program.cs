@@ -58,7 +58,8 @@ public static class Program
 			{
 				case "wait": Frames((int)Math.Round(float.Parse(w[1]) / Host.FrameTime)); break;
 				case "frames": Frames(int.Parse(w[1])); break;
-				case "press": Press(Name(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)).Replace('_', ' ') : null); break;
+				// In ARG '_' stands for ' ', unless ARG is in double quotes ("back_to_main").
+				case "press": Press(Name(w[1]), w[2], w.Length < 4 ? null : w[3][0] == '"' ? string.Join(" ", w.Skip(3)).Trim('"') : string.Join(" ", w.Skip(3)).Replace('_', ' ')); break;
 				case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frames(1); break;
 				case "touch": Host.Touch(Find(w[1]), Find(w[2]), false); break;
 				case "enter": Host.Touch(Find(w[1]), Find(w[2]), true); break;
@@ -78,7 +79,11 @@ public static class Program
 	}
 
 	/// <summary>Object names with spaces are typed with '_' where no object has the typed name.</summary>
-	static string Name(string typed) { return GameObject.Find(typed) != null ? typed : typed.Replace('_', ' '); }
+	static string Name(string typed)
+	{
+		if (GameObject.Find(typed) != null) return typed;
+		return UnityEngine.Object.FindObjectsOfType<GameObject>().Select(g => g.name).FirstOrDefault(n => n.Replace(' ', '_') == typed) ?? typed.Replace('_', ' ');
+	}
 
 	static GameObject Find(string typed)
 	{

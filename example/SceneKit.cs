@@ -52,7 +52,7 @@ public static class SceneKit
 			foreach (GameObject g in Hierarchy(c.gameObject)) yield return g;
 	}
 
-	static void FillFields(object target, GameObject owner)
+	public static void FillFields(object target, GameObject owner)
 	{
 		foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{

@@ -41,10 +41,10 @@ public class CodePanel : MonoBehaviour {
 	}
 
 	public void EnoughCash() {
-		// Coins are stored in PlayerPrefs under "Cash"; 500 is deducted before the unlock starts,
+		// Coins are stored in PlayerPrefs under "total_cash"; 500 is deducted before the unlock starts,
 		// and a balance below 500 only shows a message.
-		if (PlayerPrefs.GetInt ("Cash") >= 500) {
-			PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") - 500);
+		if (PlayerPrefs.GetInt ("total_cash") >= 500) {
+			PlayerPrefs.SetInt ("total_cash", PlayerPrefs.GetInt ("total_cash") - 500);
 			StartCoroutine (Access_Granted ());
 		} else {
 			Msg.text = "NOT ENOUGH COINS!";

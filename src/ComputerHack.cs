@@ -97,15 +97,15 @@ public class ComputerHack : MonoBehaviour {
 
 	/// <summary>
 	/// Skips straight to success at no cost; the coin path below first charges 500 from PlayerPrefs
-	/// "Cash".
+	/// "total_cash".
 	/// </summary>
 	public void WatchVideo() {
 		Got_Access();
 	}
 
 	public void EnoughCash() {
-		if (PlayerPrefs.GetInt ("Cash") >= 500) {
-			PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") - 500);
+		if (PlayerPrefs.GetInt ("total_cash") >= 500) {
+			PlayerPrefs.SetInt ("total_cash", PlayerPrefs.GetInt ("total_cash") - 500);
 			Got_Access ();
 		} else {
 			Msg.text = "NOT ENOUGH COINS!";

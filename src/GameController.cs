@@ -418,6 +418,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
+            PlayerPrefs.SetString("EnergyTimer", DateTime.Now.ToBinary().ToString());
             EnergyTimeTxt.text = string.Empty;
         }
     }

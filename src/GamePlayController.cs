@@ -113,6 +113,7 @@ public class GamePlayController : MonoBehaviour {
 		PlayerPrefs.SetInt("LevelBonus", 0);
 		Time.timeScale = 1;
 		time = PlayerPrefs.GetFloat("GPTime");
+		isOver = false;
 		isGameStarted = true;
 	}
 	
@@ -186,7 +187,7 @@ public class GamePlayController : MonoBehaviour {
 		myBonus+=bonus;
 		scoreTxt.text = myScore.ToString();
 		PlayerPrefs.SetInt("PlayerGameScore",myScore);
-		PlayerPrefs.SetInt("LevelBonus",myScore);
+		PlayerPrefs.SetInt("LevelBonus",myBonus);
 	}
 
 	public IEnumerator OnGameOver()

@@ -705,6 +705,7 @@ public class Game_Controller : MonoBehaviour
         if (GO_Chk == false)
         {
             GO_Chk = true;
+            Level_GameOver_Text(GO_MSGT);
             Gameplay_Panel.SetActive(false);
             Player.GetComponent<Player_BehaviourController>().PlayerBehaviour_OnBtnReleased();
             PlayerPrefs.SetString("GameStatus", "GameOver");
@@ -798,10 +799,10 @@ public class Game_Controller : MonoBehaviour
     public void Cash_Continue_Btn()
     {
         ContinueBtns[1].SetActive(false);
-        if (PlayerPrefs.GetInt("Cash") >= 500)
+        if (PlayerPrefs.GetInt("total_cash") >= 500)
         {
-            PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 500);
-            Cash_Txt.text = PlayerPrefs.GetInt("Cash").ToString();
+            PlayerPrefs.SetInt("total_cash", PlayerPrefs.GetInt("total_cash") - 500);
+            Cash_Txt.text = PlayerPrefs.GetInt("total_cash").ToString();
             Active_Continue_btn();
         }
         else

@@ -93,6 +93,7 @@ public class IntegrationManager:MonoBehaviour {
 		if(hasLocalNotification)
 		{
 			LoadLaunchNotification();
+			LocalNotifications();
 		}
 		//Inapps Initiate
 		if(hasInappPurchases)

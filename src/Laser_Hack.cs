@@ -243,8 +243,8 @@ public class Laser_Hack : MonoBehaviour
 	{
 		// Spending 500 coins skips to success; for example, 650 leaves 150. With fewer than 500
 		// coins only the message changes.
-		if (PlayerPrefs.GetInt ("Cash") >= 500) {
-			PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") - 500);
+		if (PlayerPrefs.GetInt ("total_cash") >= 500) {
+			PlayerPrefs.SetInt ("total_cash", PlayerPrefs.GetInt ("total_cash") - 500);
 			StopAllCoroutines ();
 			StartCoroutine (Wire_CutDone ());
 		} else {

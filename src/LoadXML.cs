@@ -4,9 +4,9 @@ using System.Xml;
 
 public class LoadXML : MonoBehaviour {
 
+	public string url = "https://files.example/s/adsdata/AdsData.xml?dl=0";
 	// Use this for initialization
 	IEnumerator Start () {
-		string url = "https://files.example/s/adsdata/AdsData.xml?dl=0";
 		
 		// Start a download of the given URL
 		WWW www = new WWW (url);

@@ -109,6 +109,9 @@ public class PlayModes : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("CurrentShotgunLevel", 1);
 		}
+		// The current level follows the progress the sniper level stores per series when a level is won.
+		PlayerPrefs.SetInt("CurrentRifleLevel", Mathf.Clamp(PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + "Primary_LevelComp") - 1, 1, GameSeries[0].level_number.Length));
+		PlayerPrefs.SetInt("CurrentShotgunLevel", Mathf.Clamp(PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + "Support_LevelComp") - 1, 1, GameSeries[1].level_number.Length));
 
 		print("Main Rifle " + PlayerPrefs.GetInt("CurrentRifleLevel"));
 		print("Main Shotgun " + PlayerPrefs.GetInt("CurrentShotgunLevel"));
@@ -279,6 +282,18 @@ public class PlayModes : MonoBehaviour {
 			PlayerPrefs.SetInt("GoldReward", GameSeries[1].level_reward_gold[PlayerPrefs.GetInt("CurrentShotgunLevel")-1]);
 		    PlayerPrefs.SetInt("XpReward", GameSeries[1].xp[PlayerPrefs.GetInt("CurrentShotgunLevel")-1]);
 		}
+		// The sniper level reads its series, level, targets and time under the keys GamePlayController reads.
+		int level = PlayerPrefs.GetInt(seriesName.Equals ("rifle") ? "CurrentRifleLevel" : "CurrentShotgunLevel");
+		XmlDocument doc = new XmlDocument ();
+		doc.LoadXml ((Resources.Load (seriesName.Equals ("rifle") ? "CustomData/RifleSeries" : "CustomData/ShotgunSeries") as TextAsset).text);
+		GameDataReader.Levels data = new GameDataReader.Levels (doc.LastChild.LastChild.ChildNodes.Item (level - 1));
+		PlayerPrefs.SetString("GPSeries", seriesName.Equals ("rifle") ? "Primary" : "Support");
+		string key = PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries");
+		PlayerPrefs.SetInt(key + "_Level", level);
+		if (PlayerPrefs.GetInt(key + "_LevelComp") <= level) PlayerPrefs.SetInt(key + "_LevelComp", level + 1);
+		PlayerPrefs.SetInt("GPChiefs", data.Chiefs);
+		PlayerPrefs.SetString("GPTarget", data.MainTarget);
+		PlayerPrefs.SetFloat("GPTime", data.LevelTime);
         GC.UpdateEnergy(1);
         GameObject mobj_load = Instantiate(LoadingObj);
         mobj_load.GetComponent<Loading>().levelName("GamePlay");

@@ -107,6 +107,7 @@ public class PlayerItems : MonoBehaviour {
 			PlayerPrefs.SetInt(myItems[i].Name+"_Upgrade",3);
 		}
 		Refresh();
+		RefreshingItems();
 	}
 	public void NextItem(){
 		Scroller.NextScreen();
@@ -246,6 +247,7 @@ public class PlayerItems : MonoBehaviour {
 			GC.NotEnoughGold();
 		}
 		UpdateRecords();
+		RefreshingItems();
 	}
 	public void HandlePurchased(){
 		if (myItems [selectedItemIndex].IndexOfUpgrade < myItems [selectedItemIndex].Damage.Values.Length) {
@@ -260,6 +262,7 @@ public class PlayerItems : MonoBehaviour {
 				GC.NotEnoughCash ();
 			}
 			UpdateRecords ();
+			RefreshingItems ();
 		}
 	}
 }

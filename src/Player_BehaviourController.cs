@@ -1070,7 +1070,7 @@ public class Player_BehaviourController : MonoBehaviour
                         Game_Controller.Instance.Level_Complete();
                         break;
                     case "Money(Clone)":
-                        PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash")+100);
+                        PlayerPrefs.SetInt("total_cash", PlayerPrefs.GetInt("total_cash")+100);
                         Game_Controller.Instance.Cash_Picked();
                         break;
                 case "HealthBox(Clone)":

@@ -190,11 +190,11 @@ namespace UnityEngine
 						if (b.enabled && g.activeInHierarchy && b.awoken) Call(b, "OnDisable", null);
 						if (b.awoken) Call(b, "OnDestroy", null);
 					}
+					world.Remove(g);
 					foreach (Component c in g.components) c.destroyed = true;
 					g.destroyed = true;
-					world.Remove(g);
 				}
-				if (go.transform._parent != null) go.transform._parent.children.Remove(go.transform);
+				if (go.transform._parent != null) go.transform._parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
 				contacts.RemoveAll(k => k.a.destroyed || k.b.destroyed);
 				return;
 			}
@@ -233,6 +233,7 @@ namespace UnityEngine
 		static GameObject CloneObjects(GameObject src, Dictionary<object, object> map)
 		{
 			GameObject g = new GameObject(src.name);
+			if (src.transform is RectTransform) g.AddComponent<RectTransform>();
 			g.tag = src.tag; g.layer = src.layer; g.active = src.active;
 			map[src] = g;
 			map[src.transform] = g.transform;

@@ -126,7 +126,7 @@ namespace UnityEngine
 		static HashSet<KeyCode> up = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		/// <summary>The key comes up in the next frame.</summary>
-		public static void Press(KeyCode key) { next.Add(key); }
+		public static void Press(KeyCode key) { up.Add(key); }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame() { up = next; next = new HashSet<KeyCode>(); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }

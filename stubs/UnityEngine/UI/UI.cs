@@ -27,6 +27,7 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
+	[Serializable]
 	public class UnityEvent
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
@@ -35,6 +36,7 @@ namespace UnityEngine.Events
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
+	[Serializable]
 	public class UnityEvent<T0>
 	{
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
@@ -68,7 +70,10 @@ namespace UnityEngine.UI
 	public enum ImageType { Simple, Sliced, Tiled, Filled }
 	public class Image : MaskableGraphic
 	{
-		public Sprite sprite, overrideSprite;
+		public Sprite sprite;
+		Sprite _overrideSprite;
+		/// <summary>As in Unity: the sprite shown, the override if one is set, else sprite.</summary>
+		public Sprite overrideSprite { get { return _overrideSprite != null ? _overrideSprite : sprite; } set { _overrideSprite = value; } }
 		public float fillAmount = 1f;
 		public bool preserveAspect, fillClockwise;
 		public ImageType type;
@@ -84,11 +89,13 @@ namespace UnityEngine.UI
 	}
 	public class Button : Selectable
 	{
+		[Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 	public class Toggle : Selectable
 	{
+		[Serializable]
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		public ToggleGroup group;
@@ -115,6 +122,7 @@ namespace UnityEngine.UI
 	}
 	public class Slider : Selectable
 	{
+		[Serializable]
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue, maxValue = 1f;
