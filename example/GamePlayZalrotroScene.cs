@@ -1,8 +1,8 @@
-// Scene 4 GamePlayZalrotro: the stealth level. Level_AnimController plays the chosen level's intro,
-// whose StartGameplay (or, past level 3, the controller itself) turns on Gameplay: Game_Controller with
-// six level designs (one per level the menu picks), the Player with its camera, the locks' screens,
-// pickups and doors. Hazards (lasers, CCTV, helicopter, dog) wait inactive until a design's ExtraObjs
-// turns them on. Guards and bullets are prefabs.
+// Scene 4 GamePlayZalrotro: the stealth level. Game_Controller (six level designs, one per level the
+// menu picks), the Player and the level's points, pickups and doors stand from the start.
+// Level_AnimController plays the chosen level's intro, whose StartGameplay (or, past level 3, the
+// controller itself) turns on Gameplay: the screens and the camera. Hazards (lasers, CCTV,
+// helicopter, dog) wait inactive until a design's ExtraObjs turns them on. Guards and bullets are prefabs.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -74,10 +74,11 @@ public static partial class Scenes
 			e.Bullet = bullet; e.EnemySounds = Clips(6);
 		});
 
-		GameObject gp = Obj("Gameplay", null, false), canvas = With<Canvas>(Obj("Canvas", gp));
+		// Player, controller and the level's fixtures stand from the start; Gameplay (screens, camera) waits for the intro.
+		GameObject gp = Obj("Gameplay_UI", null, false), canvas = With<Canvas>(Obj("Canvas", gp)), level = Obj("Fixtures");
 
 		// The player and the camera that follows it.
-		GameObject player = Obj("Player", gp);
+		GameObject player = Obj("Player");
 		player.tag = "Player";
 		Player_BehaviourController pb = player.AddComponent<Player_BehaviourController>();
 		With<Player_Controller>(player); With<Animator>(player); With<NavMeshAgent>(player); With<CapsuleCollider>(player); With<AudioSource>(player);
@@ -96,7 +97,7 @@ public static partial class Scenes
 		Camera_Follow follow = cam.AddComponent<Camera_Follow>();
 		follow.Follower = Obj("CamFollower", player);
 		follow.Follower.transform.localPosition = new Vector3(0f, 2f, -3f);
-		follow.Follower_Window = At("Window_View", gp, 8f, -6f); follow.Follower_Pos = At("Window_Point", gp, 8f, -3f);
+		follow.Follower_Window = At("Window_View", level, 8f, -6f); follow.Follower_Pos = At("Window_Point", level, 8f, -3f);
 		With<MouseLooking_TC>(cam);
 		Cam_Collison_Checker far = view.AddComponent<Cam_Collison_Checker>();
 		far.Cam = view; far.Far_Pos = Obj("Far_Pos", cam);
@@ -106,7 +107,7 @@ public static partial class Scenes
 		pb.PlayerCam = view;
 
 		// The controller, its screens and the locks.
-		GameObject gco = Obj("Game_Controller", gp);
+		GameObject gco = Obj("Game_Controller");
 		gco.AddComponent<AudioSource>().enabled = false;
 		Game_Controller gc = gco.AddComponent<Game_Controller>();
 		gc.Enemy = enemy; gc.Cam = cam; gc.LoadingPrefab = loading; gc.MainCanvas = canvas;
@@ -146,16 +147,16 @@ public static partial class Scenes
 		wires.Above_Light = N(5, i => With<Image>(Obj("AboveLight" + i, wires.gameObject, false)));
 		wires.Bottom_Light = N(5, i => With<Image>(Obj("BottomLight" + i, wires.gameObject, false)));
 		wires.Sounds = Clips(3);
-		Lock_Changer locks = Obj<Lock_Changer>("Lock_Scene_Changer", gp, false);
+		Lock_Changer locks = Obj<Lock_Changer>("Lock_Scene_Changer", null, false);
 		With<CapsuleCollider>(locks.gameObject);
 		locks.Lock = pick; locks.CodePanel = code.gameObject; locks.Laptop = hack.gameObject;
 		gc.Lock_Scene_Changer = locks.gameObject;
-		With<BoxCollider>(Obj("CodeCard", gp)).AddComponent<Lock_Cards>();
+		With<BoxCollider>(Obj("CodeCard", level)).AddComponent<Lock_Cards>();
 
 		// Pickups (touched by the Player) and doors (opened by the locks, or by DoorController for its listed levels).
 		foreach (string p in new[] { "Bar", "Pistol", "Rifle", "Money", "HealthBox", "Key" })
-			Obj(p + "(Clone)", gp).tag = "DO";
-		GameObject[] doors = N(2, i => With<DoorController>(Obj("Door (" + (i + 1) + ")", gp)));
+			Obj(p + "(Clone)", level).tag = "DO";
+		GameObject[] doors = N(2, i => With<DoorController>(Obj("Door (" + (i + 1) + ")", level)));
 		foreach (GameObject d in doors)
 		{
 			d.AddComponent<Animator>().enabled = false;
@@ -217,8 +218,8 @@ public static partial class Scenes
 
 		// The level designs: locks, timer, guards (x, z, walks, weapon) and what the level turns on.
 		LD.Lock_Term none = LD.Lock_Term.None, laptop = LD.Lock_Term.Laptop, passcode = LD.Lock_Term.Passcode, lockpick = LD.Lock_Term.LockPickUp;
-		GameObject start = Obj("PlayerStart", gp);
-		GameObject laptopAt = At("Laptop_Access", gp, 6f, 6f), passAt = At("Passcode_Door", gp, -6f, 6f), pickAt = At("LockPickUp_Door", gp, 0f, 12f);
+		GameObject start = Obj("PlayerStart", level);
+		GameObject laptopAt = At("Laptop_Access", level, 6f, 6f), passAt = At("Passcode_Door", level, -6f, 6f), pickAt = At("LockPickUp_Door", level, 0f, 12f);
 		Func<int, float, LD.Lock_Term[], bool, GameObject[], object[], LD> design = (n, timer, l, complete, extra, guards) =>
 		{
 			LD d = new LD
@@ -234,12 +235,12 @@ public static partial class Scenes
 			for (int i = 0; i < guards.Length; i += 4)
 			{
 				float x = (int)guards[i], z = (int)guards[i + 1];
-				GameObject post = At("Guard" + n + "_" + i / 4, gp, x, z);
+				GameObject post = At("Guard" + n + "_" + i / 4, level, x, z);
 				d.EnemyPostions[i / 4] = post;
 				d.E_Pos[i / 4] = new Game_Controller.Enemy_Move_Points
 				{
 					Walk = (bool)guards[i + 2], AttackType = (string)guards[i + 3],
-					Move_Pos = new[] { post, At("Patrol" + n + "_" + i / 4, gp, x + 6f, z) },
+					Move_Pos = new[] { post, At("Patrol" + n + "_" + i / 4, level, x + 6f, z) },
 				};
 			}
 			return d;
@@ -277,7 +278,7 @@ public static partial class Scenes
 		anims.Third_Lvl_StartAnim = Intro("3rdLevel_SceneA", gp, cam);
 		anims.Gameplay = gp;
 
-		foreach (GameObject root in new[] { gp, lasers, cctv, heli, area, dog, anims.gameObject, first, anims.LevelAnimations[1],
+		foreach (GameObject root in new[] { gp, player, gco, level, locks.gameObject, lasers, cctv, heli, area, dog, anims.gameObject, first, anims.LevelAnimations[1],
 			anims.LevelAnimations[2], anims.Second_Level_Anim, anims.Third_Lvl_StartAnim })
 			Fill(root);
 		pb.Stealth_Aim = gc.indicat.GetComponent<Indicator>().Target = null;

@@ -54,7 +54,6 @@ public static partial class Scenes
 		bca.Sounds.onValueChanged.AddListener(bca.setSound);
 		bca.Musics.onValueChanged.AddListener(bca.setMusic);
 		bca.MusicSource = Obj<AudioSource>("Music", canvas);
-		bca.MusicSource.clip = new AudioClip { name = "Music" };
 
 		// Tasks: the daily tasks (rows drawn from Tasks.xml) and achievements.
 		GameObject daily = Obj("DailyTasks", menu("Tasks"));
@@ -71,10 +70,6 @@ public static partial class Scenes
 		store.GoldUI = Rows<InappStore.gold_UI>(store.packs[1], 4);
 		store.OfferUI = Rows<InappStore.offer_UI>(store.packs[2], 2);
 		store.FeaturedUI = Rows<InappStore.featured_UI>(store.packs[3], 1);
-		Buy(store.packs[0], store.PurchaseConsumeable, "cash_pack_1", "cash_pack_2", "cash_pack_3", "cash_pack_4");
-		Buy(store.packs[1], store.PurchaseConsumeable, "gold_pack_1", "gold_pack_2", "gold_pack_3", "gold_pack_4");
-		Buy(store.packs[2], store.PurchaseNONConsumeable, "unlock_levels", "unlock_all");
-		Buy(store.packs[3], store.PurchaseNONConsumeable, "remove_ads");
 		Obj<InAppInfo>("InAppInfo", menu("GameStore"));
 
 		// Seasons, then the season's levels.
@@ -140,12 +135,6 @@ public static partial class Scenes
 		T[] rows = new T[n];
 		for (int i = 0; i < n; i++) { rows[i] = new T(); FillFields(rows[i], Obj(parent.name + "_" + (i + 1), parent)); }
 		return rows;
-	}
-
-	/// <summary>Each pack row's button buys its product.</summary>
-	static void Buy(GameObject pack, Action<string> buy, params string[] skus)
-	{
-		for (int i = 0; i < skus.Length; i++) { string sku = skus[i]; pack.transform.GetChild(i).gameObject.AddComponent<Button>().onClick.AddListener(() => buy(sku)); }
 	}
 
 	static PlayModes.series Series(GameObject parent, string name, params string[] guns)

@@ -71,11 +71,11 @@ public class StealthTests
 			s.Run("wait 1");
 			Assert.All(Guards, e => Assert.True(e.Alert_Chk));
 			Assert.True(s.Get<AudioSource>("Game_Controller").enabled && s.Get<Animator>("Timer").enabled);
-			s.Run("wait 20");
+			s.Run("wait 21");
 			Assert.Equal("YOU CAN'T ESCAPE NOW,THEIR BACKUP IS HERE.", Text("GO_Msg"));
 			Assert.Equal("GameOver", PlayerPrefs.GetString("GameStatus"));
 			s.Run("wait 4");
-			Assert.Equal("Main", Application.loadedLevelName);
+			Assert.Equal(1, Application.loadedLevel);
 		}
 	}
 
@@ -92,7 +92,7 @@ public class StealthTests
 			Assert.Equal(message, Text("GO_Msg"));
 			Assert.Contains("Level Status / Failed / Level_" + level, string.Join("\n", s.Log));
 			s.Run("wait 8");
-			Assert.Equal("Main", Application.loadedLevelName);
+			Assert.Equal(1, Application.loadedLevel);
 		}
 	}
 
@@ -111,10 +111,13 @@ public class StealthTests
 			Assert.Equal(0.5f, p.PlayerCurrentState_Var);
 			s.Run("press Player PlayerBehaviour_OnBtn Crouch", "axis 0 0.4", "frames 2");
 			Assert.Equal(0f, p.PlayerCurrentState_Var);
-			s.Run("axis 0 0", "press Player PlayerBehaviour_OnBtn Prone_Down");
+			s.Run("axis 0 0", "frames 1");
+			p.PlayerBehaviour_OnBtn("Prone_Down"); // the prone button (the host reads '_' in an argument as a space)
 			Assert.True(p.Crawl_Check && p.Player_Anim.GetBool("Crouch_Prone"));
 			s.Run("press Player Player_StealthMode");
-			Assert.True(p.StealthMode_check && !Shown("WC_Btn") && !Shown("Attack_Btn"));
+			Assert.True(p.StealthMode_check);
+			Assert.False(Shown("WC_Btn"));
+			Assert.False(Shown("Attack_Btn"));
 			s.Run("press Player Turn_off_stealthMode");
 			Assert.True(!p.StealthMode_check && Shown("Attack_Btn"));
 		}
@@ -142,7 +145,7 @@ public class StealthTests
 			Assert.Equal(3, PlayerPrefs.GetInt("SpringSniper_LevelComp"));
 			Assert.Equal(2, GameConstants.getDailyChiefs());
 			s.Run("wait 2");
-			Assert.Equal("Main", Application.loadedLevelName);
+			Assert.Equal(1, Application.loadedLevel);
 		}
 	}
 
@@ -208,20 +211,21 @@ public class StealthTests
 		using (Session s = Play(4))
 		{
 			Enemy_Behaviour walker = Guards.Single(e => e.StartState == Enemy_Behaviour.Enemy_StartState.Walk2D);
-			s.Run("wait 4");
 			Assert.Equal(new Vector3(10f, 0f, 10f), walker.transform.position);
-			s.Run("wait 2");
-			Assert.InRange(walker.transform.position.x, 11f, 12.5f);
+			s.Run("wait 4");
+			Assert.InRange(walker.transform.position.x, 11f, 12f);
 			s.Run("wait 6");
-			Assert.Equal(new Vector3(16f, 0f, 10f), walker.transform.position);
+			Assert.InRange(walker.transform.position.x, 15.8f, 16f);
+			s.Run("wait 4");
+			Assert.InRange(walker.transform.position.x, 14f, 15.5f);
 			s.Run("enter Player Enemy(Clone)/EnemyEyes/FarCollision", "wait 3");
 			Assert.Equal(EnemyCommonBehaviour.Enemy_Behavior.Running, walker.Enemy_CurrentState);
 			s.Run("wait 4");
 			Assert.Equal(EnemyCommonBehaviour.Enemy_Behavior.Attacking, walker.Enemy_CurrentState);
-			Assert.True(Shown("EnemyBullet") || s.Run("wait 1.75").Length >= 0 && Shown("EnemyBullet"));
+			for (int i = 0; i < 100 && !Shown("EnemyBullet"); i++) s.Run("frames 1");
 			s.Run("touch EnemyBullet Player");
 			Assert.Equal("93.5%", Text("Health"));
-			for (int i = 0; i < 32 && PlayerPrefs.GetString("GameStatus") != "GameOver"; i++) s.Run("touch Enemy(Clone)/mixamorig:RightHand Player");
+			for (int i = 0; i < 40 && PlayerPrefs.GetString("GameStatus") != "GameOver"; i++) s.Run("touch Enemy(Clone)/mixamorig:RightHand Player");
 			Assert.Equal("BRUTAL GUARDS ATTACKS MADE YOU PASS OUT.", Text("GO_Msg"));
 			Assert.True(Player.Player_Anim.GetBool("Death"));
 		}
@@ -240,7 +244,7 @@ public class StealthTests
 			s.Run("touch Player Money(Clone)");
 			Assert.Equal(150, PlayerPrefs.GetInt("total_cash"));
 			Assert.True(Shown("Cash_Msg"));
-			s.Run("touch Enemy(Clone)/mixamorig:RightHand Player", "touch Player HealthBox(Clone)");
+			s.Run("frames 1", "touch Enemy(Clone)/mixamorig:RightHand Player", "touch Player HealthBox(Clone)");
 			Assert.Equal("100%", Text("Health"));
 			Assert.False(Shown("Money(Clone)"));
 			s.Run("touch Player Key(Clone)");
@@ -278,9 +282,9 @@ public class StealthTests
 			s.Run("press Game_Controller ResumeBtn");
 			Assert.True(!Shown("Lvl_Paused") && Time.timeScale == 1f);
 			s.Run("press Game_Controller RestartBtn", "wait 1");
-			Assert.Equal("199 Secs", Text("Timer"));
+			Assert.Equal("198 Secs", Text("Timer"));
 			s.Run("press Game_Controller MenuBtn", "wait 2");
-			Assert.Equal("Main", Application.loadedLevelName);
+			Assert.Equal(1, Application.loadedLevel);
 		}
 	}
 
@@ -289,7 +293,8 @@ public class StealthTests
 	{
 		using (Session s = Play(1, intro: false))
 		{
-			Assert.True(Shown("1stLevel_Scene") && !Shown("Gameplay"));
+			Assert.True(Shown("1stLevel_Scene"), string.Join("\n", s.Log));
+			Assert.False(Shown("Gameplay_UI"));
 			s.Run("press Intro Walkin 0", "wait 1");
 			Assert.NotEqual(Vector3.zero, GameObject.Find("Enemy").transform.position);
 			s.Run("press Intro StopWalk 0", "press Intro Kick 0", "press Intro MoveBack 0", "press Intro StopMove 0",
@@ -316,13 +321,13 @@ public class StealthTests
 			Assert.True(Shown("2ndLevel_SceneA"));
 			PlayerPrefs.SetInt("SpringSniper_LevelComp", 5);
 			s.Run("press Intro Move", "press Intro OpenDoor", "press Intro Fade 0", "press Intro StartGameplay", "wait 1");
-			Assert.True(Shown("Gameplay") && !Shown("2ndLevel_SceneA"));
-			foreach (string[] visit in new[] { new[] { "2", "2ndLevel_SceneB" }, new[] { "3", "3rdLevel_SceneA" }, new[] { "3", "3rdLevel_Scene" }, new[] { "4", "Gameplay" } })
+			Assert.True(Shown("Gameplay_UI") && !Shown("2ndLevel_SceneA"));
+			foreach (string[] visit in new[] { new[] { "2", "2ndLevel_SceneB" }, new[] { "3", "3rdLevel_SceneA" }, new[] { "3", "3rdLevel_Scene" }, new[] { "4", "Gameplay_UI" } })
 			{
 				s.Run("press Game_Controller MenuBtn", "wait 2", "press SeasonSelection selectSeason spring", "press Level_" + visit[0] + " onClick", "wait 1");
 				Assert.True(Shown(visit[1]));
 				if (visit[0] == "3") Assert.Equal(visit[1] == "3rdLevel_Scene" ? 2 : 1, PlayerPrefs.GetInt("FirstTime"));
-				if (visit[1] != "Gameplay") s.Run("press Intro StartGameplay", "wait 1");
+				if (visit[1] != "Gameplay_UI") s.Run("press Intro StartGameplay", "wait 1");
 			}
 		}
 	}

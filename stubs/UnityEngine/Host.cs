@@ -328,6 +328,7 @@ namespace UnityEngine
 			try { Scenes[index].Value(); }
 			finally { suspend--; }
 			Activate(world.Skip(before).ToArray());
+			FlushDestroys();
 		}
 
 		// ---- frames ----
@@ -355,13 +356,18 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live) if (Alive(b)) Call(b, "LateUpdate", null);
 			RunCoroutines(true);
 			Input.EndFrame();
-			foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToArray()) { destroys.Remove(d); DestroyNow(d.Key); }
+			FlushDestroys();
 			if (pendingOp != null && !pendingOp.isDone)
 			{
 				pendingOp.progress = Mathf.Min(0.9f, pendingOp.progress + 0.3f);
 				if (pendingOp.progress >= 0.9f) { AsyncOperation op = pendingOp; pendingOp = null; LoadScene(op.scene); op.progress = 1f; op.isDone = true; }
 			}
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
+		}
+		/// <summary>Destroys what is due; what the scene's Awake destroyed goes before its first Start.</summary>
+		static void FlushDestroys()
+		{
+			foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToArray()) { destroys.Remove(d); DestroyNow(d.Key); }
 		}
 		static bool Alive(MonoBehaviour b) { return !b.destroyed && b.enabled && b.go.activeInHierarchy; }
 
