@@ -35,6 +35,7 @@ public class CCTV_CAM : MonoBehaviour
 	{
 		print("I Tried");
 		this.Hacked = true;
+		base.StartCoroutine(this.Start_CamAgain());
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("FarCollision").gameObject.SetActive(false);
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("CloseCollision").gameObject.SetActive(false);
 		base.StopCoroutine(this.RedBlue_Icon());

@@ -136,7 +136,7 @@ public class DogBehaviour : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision collision) {
-		if (((collision.gameObject.name == "mixamorig:RightHand" || collision.gameObject.name == "mixamorig:LeftHand" || collision.gameObject.name == "Bar") && collision.gameObject.transform.root.tag == "Player" && Col_Chk)||collision.gameObject.name=="Bullet(Clone)") {
+		if (((collision.gameObject.name == "mixamorig:RightHand" || collision.gameObject.name == "mixamorig:LeftHand" || collision.gameObject.name == "Bar") && collision.gameObject.transform.root.tag == "Player" && Col_Chk)||collision.gameObject.name=="BulletPistol"||collision.gameObject.name=="BulletRifle") {
 			switch (collision.gameObject.name)
 			{
 			case "mixamorig:RightHand":
@@ -147,7 +147,7 @@ public class DogBehaviour : MonoBehaviour {
 				Dog_Health (30f);
 				Hit ();
 				break;
-			case "Bullet(Clone)":
+			case "BulletPistol": case "BulletRifle":
 				Dog_Health (40f);
 				// Bullets do not call Hit, so they neither stagger the dog nor stop its bite loop.
 				StartCoroutine (Return_Collision ());

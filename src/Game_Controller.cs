@@ -725,7 +725,7 @@ public class Game_Controller : MonoBehaviour
             }
             else if (GO_MSGT.Equals("LASER"))
             {
-                Lvl_Completed.SetActive(true);
+                Lvl_Failed.SetActive(true);
                 StartCoroutine(GameOverPointWindow());
             }
             else StartCoroutine(GameOverPoint());
