@@ -123,12 +123,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static HashSet<KeyCode> up = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
+		static HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
-		/// <summary>The key comes up in the next frame.</summary>
+		/// <summary>The key comes up in the frame that runs next.</summary>
 		public static void Press(KeyCode key) { up.Add(key); }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
-		internal static void EndFrame() { up = next; next = new HashSet<KeyCode>(); }
+		internal static void EndFrame() { up.Clear(); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return up.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
