@@ -9,10 +9,10 @@ using Object = UnityEngine.Object;
 public class StealthTests
 {
 	/// <summary>Spring's level n from the main menu (progress saved up to it, cash when given), through its intro.</summary>
-	internal static Session Play(int n, bool intro = true, int cash = -1)
+	internal static Session Play(int n, bool intro = true, int cash = -1, int progress = 0)
 	{
 		Session s = new Session().ToMainMenu();
-		PlayerPrefs.SetInt("SpringSniper_LevelComp", Math.Max(n + 1, PlayerPrefs.GetInt("SpringSniper_LevelComp")));
+		PlayerPrefs.SetInt("SpringSniper_LevelComp", Math.Max(n + 1, progress));
 		if (cash >= 0) PlayerPrefs.SetInt("total_cash", cash);
 		s.Run("press SeasonSelection selectSeason spring", "press Level_" + n + " onClick", "wait 1");
 		if (intro && n <= 3) s.Run("press Intro StartGameplay");
@@ -249,6 +249,18 @@ public class StealthTests
 			Assert.False(Shown("Money(Clone)"));
 			s.Run("touch Player Key(Clone)");
 			Assert.Equal("GameUp", PlayerPrefs.GetString("GameStatus"));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 3)]
+	[InlineData(5, 5)]
+	public void CompletingOnlyTheNewestLevelOpensTheNext(int saved, int after)
+	{
+		using (Session s = Play(1, progress: saved))
+		{
+			s.Run("touch Player Key(Clone)");
+			Assert.Equal(after, PlayerPrefs.GetInt("SpringSniper_LevelComp"));
 		}
 	}
 
