@@ -61,7 +61,7 @@ static class Statics
 	{
 		return assemblies.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters)
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			.Where(f => !f.IsLiteral && !f.IsInitOnly);
+			.Where(f => !f.IsLiteral);
 	}
 
 	public static void Reset()
@@ -75,7 +75,21 @@ static class Statics
 			destroyed.SetValue(g, true);
 			foreach (Component c in g.GetComponents<Component>()) destroyed.SetValue(c, true);
 		}
-		foreach (KeyValuePair<FieldInfo, object> p in initial) p.Key.SetValue(null, Fresh(p.Value));
+		foreach (KeyValuePair<FieldInfo, object> p in initial)
+			if (!p.Key.IsInitOnly) p.Key.SetValue(null, Fresh(p.Value));
+			else if (p.Value != null && !(p.Value is string)) Renew(p.Value);
+	}
+
+	/// <summary>A read-only static keeps its object: a collection is emptied, one of ours gets a new one's fields.</summary>
+	static void Renew(object v)
+	{
+		MethodInfo clear = v.GetType().GetMethod("Clear", Type.EmptyTypes);
+		if (v is IEnumerable && clear != null) { clear.Invoke(v, null); return; }
+		object fresh = Fresh(v);
+		if (ReferenceEquals(fresh, v)) return;
+		for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				f.SetValue(v, f.GetValue(fresh));
 	}
 
 	static object Fresh(object v)
