@@ -156,7 +156,8 @@ public static partial class Scenes
 		// Pickups (touched by the Player) and doors (opened by the locks, or by DoorController for its listed levels).
 		foreach (string p in new[] { "Bar", "Pistol", "Rifle", "Money", "HealthBox", "Key" })
 			Obj(p + "(Clone)", level).tag = "DO";
-		GameObject[] doors = N(2, i => With<DoorController>(Obj("Door (" + (i + 1) + ")", level)));
+		GameObject[] doors = new[] { "Door (1)", "Door (2)", "Door (3)", "Door (4)", "Door (5)", "Door (7)", "Door (8)", "Door (9)", "Door", "Door123" }
+			.Select(name => With<DoorController>(Obj(name, level))).ToArray();
 		foreach (GameObject d in doors)
 		{
 			d.AddComponent<Animator>().enabled = false;
@@ -245,21 +246,23 @@ public static partial class Scenes
 			}
 			return d;
 		};
-		gc.Levels = new[]
+		// Each sixth level repeats a design, so every level of a season (25) has one.
+		Func<int, LD> pattern = n => new Func<LD>[]
 		{
-			design(1, 120f, new[] { lockpick, none, none }, true, new GameObject[0],
+			() => design(n, 120f, new[] { lockpick, none, none }, true, new GameObject[0],
 				new object[] { 10, 10, true, "Unarmed", -10, 12, false, "Unarmed" }),
-			design(2, 150f, new[] { passcode, none, none }, false, new GameObject[0],
+			() => design(n, 150f, new[] { passcode, none, none }, false, new GameObject[0],
 				new object[] { 10, 10, true, "Knife", -10, 12, false, "Unarmed" }),
-			design(3, 180f, new[] { laptop, passcode, none }, false, new[] { cctv },
+			() => design(n, 180f, new[] { laptop, passcode, none }, false, new[] { cctv },
 				new object[] { 7, 5, false, "Unarmed", 12, 14, true, "Knife", -12, 10, false, "Knife" }),
-			design(4, 200f, new[] { passcode, lockpick, none }, false, new[] { heli, area },
+			() => design(n, 200f, new[] { passcode, lockpick, none }, false, new[] { heli, area },
 				new object[] { 10, 10, true, "Pistol", -10, 12, false, "Knife" }),
-			design(5, 220f, new[] { laptop, lockpick, none }, false, new[] { lasers },
+			() => design(n, 220f, new[] { laptop, lockpick, none }, false, new[] { lasers },
 				new object[] { 10, 10, true, "Rifle", -10, 14, false, "Pistol" }),
-			design(6, 240f, new[] { lockpick, passcode, laptop }, false, new[] { cctv, dog, lasers },
+			() => design(n, 240f, new[] { lockpick, passcode, laptop }, false, new[] { cctv, dog, lasers },
 				new object[] { 10, 10, true, "Rifle", -10, 14, false, "Pistol", 14, -14, true, "Knife", -14, -12, false, "Unarmed" }),
-		};
+		}[(n - 1) % 6]();
+		gc.Levels = N(25, i => pattern(i + 1));
 
 		// The intros that Level_AnimController picks; each one's StartGameplay turns Gameplay on.
 		Level_AnimController anims = Obj<Level_AnimController>("Level_AnimController");

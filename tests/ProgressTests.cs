@@ -40,7 +40,7 @@ public class ProgressTests
 			Assert.Equal("25\u00B0 C", Text(s, "temperatureText"));
 			Assert.Equal("Spring", PlayerPrefs.GetString("GPSeason"));
 			Assert.Equal(1f, s.Get<CanvasGroup>("LevelSelection").alpha);
-			Assert.Equal(6, s.Find("Levels").transform.childCount);
+			Assert.Equal(25, s.Find("Levels").transform.childCount);
 		}
 	}
 

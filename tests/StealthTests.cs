@@ -60,6 +60,18 @@ public class StealthTests
 		}
 	}
 
+	[Theory]
+	[InlineData(17, "Door (3)", "Door (1)")]
+	[InlineData(18, "Door (1)", "Door (3)")]
+	public void ListedDoorsOpenOnTheirLevelOnly(int level, string opens, string staysShut)
+	{
+		using (Session s = Play(level))
+		{
+			Assert.True(GameObject.Find(opens).GetComponent<Animator>().enabled);
+			Assert.False(GameObject.Find(staysShut).GetComponent<Animator>().enabled);
+		}
+	}
+
 	[Fact]
 	public void J28_TimerAlarmsThenRunsOut()
 	{
