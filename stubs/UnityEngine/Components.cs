@@ -25,7 +25,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 	public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
 	public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
@@ -37,15 +36,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; private set; }
 		public Collider collider { get; private set; }
 		public Transform transform { get { return gameObject.transform; } }
-	}
-
-	public enum RigidbodyConstraints { None, FreezeAll = 126 }
-	public class Rigidbody : Component
-	{
-		public bool isKinematic, useGravity = true;
-		public Vector3 velocity, angularVelocity;
-		public RigidbodyConstraints constraints;
-		public void AddForce(Vector3 force) { velocity += force; }
 	}
 
 	public static class Physics
@@ -66,7 +56,6 @@ namespace UnityEngine
 		public Material[] materials = new Material[0];
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 	public class LineRenderer : Renderer
 	{
@@ -79,7 +68,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
 	}
-	public class Light : Behaviour { public float intensity = 1f, range = 10f, spotAngle = 30f; public Color color = Color.white; }
 
 	public class AudioSource : Behaviour
 	{
@@ -96,16 +84,13 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c) { played.Insert(0, c); }
 		public void PlayOneShot(AudioClip c, float volume) { PlayOneShot(c); }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1f; public static bool pause; }
 
-	public class RuntimeAnimatorController : Object { }
 	public class Animator : Behaviour
 	{
 		/// <summary>The parameters it was told, by name; a trigger is true until it is reset.</summary>
 		public Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public float speed = 1f;
 		public bool applyRootMotion;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public string playing;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
@@ -121,14 +106,11 @@ namespace UnityEngine
 		public void Rebind() { parameters.Clear(); }
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
-	public class AnimationState { public float speed = 1f, time, length = 1f; public WrapMode wrapMode; public string name; }
+	public class AnimationState { public float speed = 1f, time, length = 1f; public string name; }
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string playing;
-		public AnimationClip clip;
-		public WrapMode wrapMode;
 		public AnimationState this[string name]
 		{
 			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; }
@@ -141,7 +123,6 @@ namespace UnityEngine
 		public bool IsPlaying(string name) { return playing == name; }
 		public bool isPlaying { get { return playing != null; } }
 	}
-	public class AnimationClip : Object { public float length = 1f; }
 
 	public class ParticleSystem : Component
 	{

@@ -8,14 +8,12 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Object
 	{
 		internal bool destroyed;
 		string _name;
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public HideFlags hideFlags;
 
 		public static bool operator ==(Object a, Object b)
 		{

@@ -98,8 +98,6 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
-
 	public static class Application
 	{
 		/// <summary>Where PlayerPrefs and the game's files are kept; the host sets it.</summary>
@@ -107,8 +105,6 @@ namespace UnityEngine
 		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
 		public static string productName = "Game";
 		public static string bundleIdentifier = "com.game.app";
-		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isEditor = false;
 		public static int loadedLevel { get { return Host.loadedLevel; } }
 		public static string loadedLevelName { get { return Host.loadedLevelName; } }
 		public static void LoadLevel(int index) { Host.RequestLoad(Host.Scenes[index].Key); }
@@ -138,9 +134,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static int sleepTimeout;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction
@@ -189,6 +183,4 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -67,7 +67,6 @@ namespace UnityEngine.UI
 	}
 	public class MaskableGraphic : Graphic { }
 	public class Text : MaskableGraphic { public string text = ""; public int fontSize = 14; }
-	public enum ImageType { Simple, Sliced, Tiled, Filled }
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
@@ -76,9 +75,7 @@ namespace UnityEngine.UI
 		public Sprite overrideSprite { get { return _overrideSprite != null ? _overrideSprite : sprite; } set { _overrideSprite = value; } }
 		public float fillAmount = 1f;
 		public bool preserveAspect, fillClockwise;
-		public ImageType type;
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Selectable : MonoBehaviour
 	{
