@@ -129,6 +129,7 @@ public static class Program
 				: c is Image ? "fill " + ((Image)c).fillAmount.ToString("0.##") + (((Image)c).overrideSprite != null ? " sprite " + ((Image)c).overrideSprite.name : "")
 				: c is Toggle ? "toggle " + (((Toggle)c).isOn ? "on" : "off")
 				: c is CanvasGroup ? "alpha " + ((CanvasGroup)c).alpha.ToString("0.##")
+				: c is Animator && ((Animator)c).parameters.Count > 0 ? "animator " + string.Join(", ", ((Animator)c).parameters.Select(p => p.Key + " " + p.Value))
 				: null;
 			if (what != null && c.gameObject.activeInHierarchy) Debug.Log("  " + c.name + ": " + what);
 		}

@@ -688,6 +688,7 @@ public class Game_Controller : MonoBehaviour
     {
         StartCoroutine(GO_Fader());
         yield return new WaitForSeconds(6f);
+        if (GO_Chk == false) yield break;
         GameObject loading = Instantiate (LoadingPrefab) as GameObject;
         loading.GetComponent<Loading>().levelName ("MainMenuZalrotro");
         loading.gameObject.transform.SetParent (MainCanvas.transform, false);
@@ -820,6 +821,7 @@ public class Game_Controller : MonoBehaviour
     public void Continue()
     {
         ContinueBtns[2].SetActive(false);
+        GO_Chk = false;
         Player.GetComponent<Player_BehaviourController>().Return_Back_toLife();
         Cam.SendMessage("ReturnMode");
         Gameplay_Panel.SetActive(true);

@@ -157,6 +157,7 @@ public class Laser_Hack : MonoBehaviour
 					Chance_int--;
 					Chance.text = Chance_int.ToString ();
 					Warning.text = "You cut the wrong wire,Next Mistake can be Fatal.";
+					if (WireCount == 5) { StopAllCoroutines (); StartCoroutine (Wire_CutDone ()); }
 				} else {
 					StopAllCoroutines ();
 					StartCoroutine (Wire_CutFailed ());

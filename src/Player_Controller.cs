@@ -1,9 +1,9 @@
 /*
  * The stealth player's joystick movement. val is the stick's strength (0 to 1); enemies hear a
  * running player (val over 0.5). While Move_Check is on, the player turns to the stick's direction
- * seen from PlayerCam and moves, walking up to half strength and running above it, through
- * Player_BehaviourController. Lock_Changer turns Move_Check off to freeze the player at a lock;
- * the next touch of the stick (after letting go) turns it on again.
+ * seen from PlayerCam and moves, crawling while prone, else walking up to half strength and running
+ * above it, through Player_BehaviourController. Lock_Changer turns Move_Check off to freeze the
+ * player at a lock; the next touch of the stick (after letting go) turns it on again.
  */
 using UnityEngine;
 using System.Collections;
@@ -51,7 +51,9 @@ public class Player_Controller : MonoBehaviour {
 			Right.y = 0;
 			gameObject.transform.rotation = Quaternion.LookRotation (Forward * V + Right * H);
 			gameObject.transform.Translate (Vector3.forward * val * Speed * Time.deltaTime);
-			if (val > 0.5f) {
+			if (PBC.Crawl_Check) {
+				PBC.Player_Crawl ();
+			} else if (val > 0.5f) {
 				PBC.Player_Run ();
 			} else {
 				PBC.Player_Walk ();

@@ -173,8 +173,10 @@ public class HazardTests
 		return Enumerable.Range(0, 5).FirstOrDefault(i => Shown("AboveLight" + i) && Shown("BottomLight" + i), -1);
 	}
 
-	[Fact]
-	public void J35_NightVisionShowsLasersAndRightCutsDisarmThem()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void J35_NightVisionShowsLasersAndFiveCutsDisarmThem(bool lastForgiven)
 	{
 		using (Session s = Play(5))
 		{
@@ -185,9 +187,11 @@ public class HazardTests
 			s.Run("enter Player Diffuser", "wait 1.6");
 			for (int cut = 0; cut < 5; cut++)
 			{
+				if (cut == 4 && lastForgiven) break;
 				for (int i = 0; i < 500 && LightsMeet() < 0; i++) s.Run("frames 1");
 				s.Run("press LaserHackScreen Wire_Cut " + LightsMeet());
 			}
+			if (lastForgiven) s.Run("press LaserHackScreen Wire_Cut " + Enumerable.Range(0, 5).First(i => !Shown("CutWire" + i)));
 			s.Run("wait 7");
 			Assert.False(Shown("Lasers") || Shown("LaserHackScreen"));
 			Assert.True(Shown("Continue_Panel"));

@@ -126,6 +126,9 @@ public class StealthTests
 			s.Run("axis 0 0", "frames 1");
 			p.PlayerBehaviour_OnBtn("Prone_Down"); // the prone button (the host reads '_' in an argument as a space)
 			Assert.True(p.Crawl_Check && p.Player_Anim.GetBool("Crouch_Prone"));
+			s.Run("axis 0 0.4", "frames 2");
+			Assert.True(p.Player_Anim.GetBool("Crawl"));
+			s.Run("axis 0 0", "frames 1");
 			s.Run("press Player Player_StealthMode");
 			Assert.True(p.StealthMode_check);
 			Assert.False(Shown("WC_Btn"));
@@ -277,13 +280,14 @@ public class StealthTests
 	}
 
 	[Theory]
-	[InlineData(600, true)]
-	[InlineData(50, false)]
-	public void J40_ContinueAfterACameraCatch(int cash, bool paid)
+	[InlineData(3, "enter Player CCTV/Move/EnemyEyes_(1)/FarCollision", 600, true)]
+	[InlineData(3, "enter Player CCTV/Move/EnemyEyes_(1)/FarCollision", 50, false)]
+	[InlineData(5, "enter Player Laser0", 600, true)]
+	public void J40_ContinueAfterACatchAndFailAgain(int level, string caught, int cash, bool paid)
 	{
-		using (Session s = Play(3, cash: cash))
+		using (Session s = Play(level, cash: cash))
 		{
-			s.Run("enter Player CCTV/Move/EnemyEyes_(1)/FarCollision", "frames 1", "press Game_Controller Cash_Continue_Btn");
+			s.Run(caught, "frames 1", "press Game_Controller Cash_Continue_Btn");
 			Assert.Equal(paid ? "PRESS CONTINUE BUTTON TO RETURN TO GAME" : "SORRY,NOT ENOUGH CASH!", Text("Msg_Txt"));
 			Assert.Equal(paid ? 100 : 50, PlayerPrefs.GetInt("total_cash"));
 			if (!paid) s.Run("press Game_Controller Vid_Continue_Btn");
@@ -293,6 +297,8 @@ public class StealthTests
 			Assert.DoesNotContain("ReturnMode has no receiver", string.Join("\n", s.Log));
 			s.Run("wait 8");
 			Assert.Equal("GamePlayZalrotro", Application.loadedLevelName);
+			s.Run(caught, "frames 1");
+			Assert.True(Shown("Lvl_Failed"));
 		}
 	}
 
