@@ -70,14 +70,12 @@ public class GunStore : MonoBehaviour {
 		if(gunType.Equals("Sniper"))
 		{
 			PlayerPrefs.SetString("CurrentGunType","Sniper");
-			PlayerPrefs.SetString("Sniper_CurrentGunName","M 107");
-			openGunName(PlayerPrefs.GetString("Sniper_CurrentGunName"));
+			openGunName("M 107");
 		}
 		else if(gunType.Equals("Rifle"))
 		{
 			PlayerPrefs.SetString("CurrentGunType","Rifle");
-			PlayerPrefs.SetString("Rifle_CurrentGunName","AK 47");
-			openGunName(PlayerPrefs.GetString("Rifle_CurrentGunName"));
+			openGunName("AK 47");
 		}
 	}
 

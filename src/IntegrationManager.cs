@@ -638,7 +638,6 @@ public class IntegrationManager:MonoBehaviour {
 		
 		if(UM_InAppPurchaseManager.Client.IsConnected)
 		{
-			UM_InAppPurchaseManager.Client.Purchase(InAppID);
 			if(UM_InAppPurchaseManager.Client.IsProductPurchased(InAppID))
 			{
 				if(NeedPopup)

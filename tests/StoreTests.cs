@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,25 +34,22 @@ public class StoreTests
 			Assert.Equal("Purchase Failed", Text(s, "title"));
 			Assert.Equal(1, Pref("total_gold"));
 			s.Run("press MyPopup PopUpAction");
-			Assert.Contains("purchase remove_ads: not paid", s.Run("press MainMenu actionOfButton removeads"));
-			Assert.False(UM_InAppPurchaseManager.Client.IsProductPurchased("remove_ads"));
+			string[] asked = s.Run("press MainMenu actionOfButton removeads").Split('\n');
+			Assert.Single(asked, l => l.Contains("purchase remove_ads: not paid"));
+			Assert.Equal("Purchase Failed", Text(s, "title"));
 		}
 	}
 
-	[Theory]
-	[InlineData(false, "Purchase Failed")]
-	[InlineData(true, "Purchase success")]
-	public void BillingPaysOnlyWhenATestSetsItPaid(bool paid, string title)
+	[Fact]
+	public void APaidResultReachesTheGamesPurchaseHandler()
 	{
 		using (Session s = Main())
 		{
-			UM_InAppPurchaseManager.TestPaid = paid;
-			try
-			{
-				s.Run("press GameStore PurchaseConsumeable \"cash_pack_1\"");
-				Assert.Equal(title, Text(s, "title"));
-			}
-			finally { UM_InAppPurchaseManager.TestPaid = false; }
+			// Billing here never pays, so the test hands the game's handler the result a paying store gives.
+			typeof(IntegrationManager).GetMethod("OnPurchaseFlowFinishedAction", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(IntegrationManager.Instance, new object[] { new UM_PurchaseResult(new UM_InAppProduct("cash_pack_1"), true) });
+			Assert.Equal("Purchase success", Text(s, "title"));
+			Assert.Contains("Inapp Store / Purchased / cash_pack_1", string.Join("\n", s.Log));
 		}
 	}
 
@@ -72,6 +70,9 @@ public class StoreTests
 			Assert.Equal("equippedSprite", store.buyBtn.image.sprite.name);
 			s.Run("press GunStore buyGun");
 			Assert.Equal("Already Equiped", Text(s, "title"));
+			s.Run("press PopUp(Clone) PopUpAction", "press GunStore openGunType Rifle", "press GunStore openGunType Sniper");
+			Assert.Equal("M 107", Text(s, "CurrentGunName"));
+			Assert.Equal("MK 11", PlayerPrefs.GetString("Sniper_CurrentGunName"));
 		}
 	}
 

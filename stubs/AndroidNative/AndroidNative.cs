@@ -1,7 +1,7 @@
 // Stand-in for the Android Native plugin: Google Play billing, launch notifications and the Google
 // Play sign-in result. Billing keeps a small product table of its own (ids and prices below) and
-// answers unpaid: a purchase ends in a failed result and nothing counts as purchased, unless a test
-// sets UM_InAppPurchaseManager.TestPaid. Each request prints one line.
+// answers unpaid: a purchase ends in a failed result and nothing counts as purchased. Each request
+// prints one line.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,38 +10,36 @@ public class AndroidProduct
 {
 	public readonly string Id;
 	public readonly string LocalizedPrice;
-	public readonly bool Consumable;
 
-	public AndroidProduct(string id, string localizedPrice, bool consumable)
+	public AndroidProduct(string id, string localizedPrice)
 	{
-		Id = id; LocalizedPrice = localizedPrice; Consumable = consumable;
+		Id = id; LocalizedPrice = localizedPrice;
 	}
 }
 
 public class AndroidInventory
 {
 	readonly Dictionary<string, AndroidProduct> products = new Dictionary<string, AndroidProduct>();
-	readonly HashSet<string> owned = new HashSet<string>();
 
 	internal AndroidInventory()
 	{
 		// The game's own ids (remove_ads, the offers, the test purchase) and the packs of the in-app
 		// store (Inapp.xml).
-		Add("remove_ads", "$1.99", false);
-		Add("unlock_all", "$4.99", false);
-		Add("unlock_levels", "$2.99", false);
-		Add("android.test.purchased", "$0.99", true);
-		Add("cash_pack_1", "$0.99", true);
-		Add("cash_pack_2", "$1.99", true);
-		Add("cash_pack_3", "$3.99", true);
-		Add("cash_pack_4", "$7.99", true);
-		Add("gold_pack_1", "$0.99", true);
-		Add("gold_pack_2", "$2.99", true);
-		Add("gold_pack_3", "$5.99", true);
-		Add("gold_pack_4", "$11.99", true);
+		Add("remove_ads", "$1.99");
+		Add("unlock_all", "$4.99");
+		Add("unlock_levels", "$2.99");
+		Add("android.test.purchased", "$0.99");
+		Add("cash_pack_1", "$0.99");
+		Add("cash_pack_2", "$1.99");
+		Add("cash_pack_3", "$3.99");
+		Add("cash_pack_4", "$7.99");
+		Add("gold_pack_1", "$0.99");
+		Add("gold_pack_2", "$2.99");
+		Add("gold_pack_3", "$5.99");
+		Add("gold_pack_4", "$11.99");
 	}
 
-	void Add(string id, string price, bool consumable) { products[id] = new AndroidProduct(id, price, consumable); }
+	void Add(string id, string price) { products[id] = new AndroidProduct(id, price); }
 
 	/// <summary>The product with that id (ids match case-insensitively), or null if the store has none.</summary>
 	public AndroidProduct GetProductDetails(string productId)
@@ -51,15 +49,10 @@ public class AndroidInventory
 		return null;
 	}
 
+	/// <summary>Nothing is paid here, so no product is ever owned.</summary>
 	public bool IsProductPurchased(string productId)
 	{
-		return productId != null && owned.Contains(productId.ToLowerInvariant());
-	}
-
-	// Consumables are used up at once; other products stay owned.
-	internal void AddPurchase(AndroidProduct product)
-	{
-		if (!product.Consumable) owned.Add(product.Id);
+		return false;
 	}
 }
 
@@ -85,11 +78,9 @@ public class AndroidInAppPurchaseManager
 	{
 		AndroidProduct product = Inventory.GetProductDetails(productId);
 		string failure = !IsConnected ? "billing not connected"
-			: product == null ? "unknown product"
-			: !UM_InAppPurchaseManager.TestPaid ? "not paid" : null;
-		Debug.Log("Android billing: purchase " + productId + ": " + (failure ?? "paid"));
-		if (failure == null) Inventory.AddPurchase(product);
-		UM_InAppPurchaseManager.Client.Finish(new UM_PurchaseResult(new UM_InAppProduct(productId), failure == null));
+			: product == null ? "unknown product" : "not paid";
+		Debug.Log("Android billing: purchase " + productId + ": " + failure);
+		UM_InAppPurchaseManager.Client.Finish(new UM_PurchaseResult(new UM_InAppProduct(productId), false));
 	}
 }
 

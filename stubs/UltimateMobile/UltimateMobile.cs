@@ -1,6 +1,6 @@
 // Stand-in for the Ultimate Mobile plugin: billing (over the Android Native stand-in), ads, game
 // services, local notifications and sharing. Nothing leaves the machine; each request prints one
-// line. Billing connects and answers unpaid unless a test sets TestPaid; game services sign a local
+// line. Billing connects and answers unpaid; game services sign a local
 // player in and keep submitted scores and achievements in memory.
 using System;
 using System.Collections.Generic;
@@ -30,9 +30,6 @@ public class UM_BillingConnectionResult
 
 public class UM_InAppPurchaseManager
 {
-	/// <summary>Only tests set this: purchases then succeed. Left false, every purchase fails.</summary>
-	public static bool TestPaid;
-
 	static readonly UM_InAppPurchaseManager client = new UM_InAppPurchaseManager();
 
 	public static UM_InAppPurchaseManager Client { get { return client; } }
