@@ -86,7 +86,7 @@ public static partial class Scenes
 		pb.Knife = Hit("Bar", player); pb.Pistol = Obj("Pistol", player);
 		pb.Taser = With<MeshRenderer>(Hit("TaserInHand", player));
 		pb.Weapons = N(3, i => Obj("Rifle" + i, player));
-		pb.Pistol_Muzzle = Fx("Pistol_Muzzle", player); pb.Muzzles = N(3, i => Fx("Muzzle" + i, player));
+		pb.Pistol_Muzzle = Fx("Pistol_Muzzle", player, false); pb.Muzzles = N(3, i => Fx("Muzzle" + i, player, false));
 		pb.BloodEffect = Fx("BloodEffect", player);
 		pb.Bullet = bullet; pb.PlayerSounds = Clips(8);
 		pb.Bat_Textures = N(4, i => new Texture()); pb.Pistol_Textures = N(4, i => new Texture());
@@ -284,6 +284,11 @@ public static partial class Scenes
 		foreach (GameObject root in new[] { gp, player, gco, level, locks.gameObject, lasers, cctv, heli, area, dog, anims.gameObject, first, anims.LevelAnimations[1],
 			anims.LevelAnimations[2], anims.Second_Level_Anim, anims.Third_Lvl_StartAnim })
 			Fill(root);
+		// What the game opens with SetActive(true) starts closed, as the Unity scene holds it.
+		foreach (GameObject g in new[] { gc.Lvl_Completed, gc.Lvl_Paused, gc.WindowsAlert, gc.Continue_Panel, gc.GC_Anim, gc.Cash_Msg, gc.Pk_Msg,
+			gc.PC_Msg, gc.Mission_Des, gc.TipText, gc.Locator, gc.Animations, locks.MSG, locks.PlayerIndicator, hack.Laptop_MSg, hack.G, hack.O,
+			pb.StealthModeoff_Btn })
+			g.SetActive(false);
 		pb.Stealth_Aim = gc.indicat.GetComponent<Indicator>().Target = null;
 	}
 }

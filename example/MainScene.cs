@@ -65,7 +65,7 @@ public static partial class Scenes
 		// The in-app store: one UI row per pack of Inapp.xml.
 		InappStore store = menu("GameStore").AddComponent<InappStore>();
 		menu("GameStore").AddComponent<AudioSource>();
-		store.packs = Array.ConvertAll(new[] { "CashPacks", "GoldPacks", "OfferPacks", "FeaturedPacks" }, n => Obj(n, menu("GameStore")));
+		store.packs = Array.ConvertAll(new[] { "CashPacks", "GoldPacks", "OfferPacks", "FeaturedPacks" }, n => Obj(n, menu("GameStore"), false));
 		store.CashUI = Rows<InappStore.cash_UI>(store.packs[0], 4);
 		store.GoldUI = Rows<InappStore.gold_UI>(store.packs[1], 4);
 		store.OfferUI = Rows<InappStore.offer_UI>(store.packs[2], 2);
@@ -182,7 +182,7 @@ public static partial class Scenes
 		p.AddComponent<RectTransform>();
 		FreeCashPanel f = p.AddComponent<FreeCashPanel>();
 		f.Panels = Array.ConvertAll(new[] { "MainPanel", "TimerRewardPanel_No_Timer", "TimerRewardPanel_timer_running", "VideoCashPanel", "TapjoyPanel" },
-			n => { GameObject g = Obj(n, p); return new FreeCashPanel.PanelSystem { panel = g, TitleMsg = Obj<Text>("Title", g) }; });
+			n => { GameObject g = Obj(n, p, false); return new FreeCashPanel.PanelSystem { panel = g, TitleMsg = Obj<Text>("Title", g) }; });
 		f.TapJoyPanel = f.Panels[4].panel;
 	}
 

@@ -181,6 +181,8 @@ public class HazardTests
 		using (Session s = Play(5))
 		{
 			Random.InitState(35);
+			s.Run("enter Player Diffuser", "wait 1.6", "leave Player Diffuser");
+			Assert.False(Shown("LaserHackScreen"));
 			s.Run("press Player NightVisionActive_Btn");
 			Assert.True(s.Get<ScreenOverlay>("PlayerCamera").enabled && s.Get<LineRenderer>("Laser1").enabled);
 			Assert.True(s.Get<MeshRenderer>("arrow1").enabled && s.Get<CapsuleCollider>("Diffuser").enabled);
@@ -204,7 +206,7 @@ public class HazardTests
 		using (Session s = Play(5))
 		{
 			Random.InitState(7);
-			s.Run("enter Player Diffuser", "wait 2.6");
+			s.Run("press Player NightVisionActive_Btn", "enter Player Diffuser", "wait 2.6");
 			foreach (string left in new[] { "1", "0", "0" })
 			{
 				int wrong = Enumerable.Range(0, 5).First(i => !Shown("AboveLight" + i) && !Shown("CutWire" + i));
@@ -298,7 +300,7 @@ public class HazardTests
 			Animation anim = s.Any<DogBehaviour>().GetComponent<Animation>();
 			for (int i = 1; i <= hits; i++)
 			{
-				if (hitter == "BulletPistol") s.Run("press Player StartFlash");
+				s.Run(hitter == "BulletPistol" ? "press Player StartFlash" : "press Player PlayerBehaviour_OnBtn Attack");
 				s.Run("touch " + hitter + " Dog");
 				Assert.Equal(i == hits ? "death" : "getHit", anim.playing);
 				s.Run("wait 0.8");

@@ -57,6 +57,7 @@ public class StealthTests
 			Assert.Equal("Distance : 14 M", Text("Dis_Txt"));
 			Assert.Equal(new Vector3(10f, 0f, 10f), Indicator.Instance.Target.transform.position);
 			Assert.False(GameObject.Find("Door (1)").GetComponent<Animator>().enabled);
+			Assert.DoesNotContain(new[] { "Lvl_Completed", "Lvl_Paused", "WindowsAlert", "Continue_Panel", "GC_Anim", "Cash_Msg", "Pk_Msg", "MSG" }, Shown);
 		}
 	}
 
@@ -240,7 +241,11 @@ public class StealthTests
 			for (int i = 0; i < 100 && !Shown("EnemyBullet"); i++) s.Run("frames 1");
 			s.Run("touch EnemyBullet Player");
 			Assert.Equal("93.5%", Text("Health"));
-			for (int i = 0; i < 40 && PlayerPrefs.GetString("GameStatus") != "GameOver"; i++) s.Run("touch Enemy(Clone)/mixamorig:RightHand Player");
+			for (int i = 0; i < 40 && PlayerPrefs.GetString("GameStatus") != "GameOver"; i++)
+			{
+				for (int f = 0; f < 100 && !Shown("EnemyBullet"); f++) s.Run("frames 1");
+				s.Run("touch EnemyBullet Player", "wait 0.3");
+			}
 			Assert.Equal("BRUTAL GUARDS ATTACKS MADE YOU PASS OUT.", Text("GO_Msg"));
 			Assert.True(Player.Player_Anim.GetBool("Death"));
 		}

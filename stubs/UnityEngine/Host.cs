@@ -387,9 +387,15 @@ namespace UnityEngine
 				Deliver(b, a, k.trigger ? "OnTriggerExit" : "OnCollisionExit", k.trigger);
 			}
 		}
+		/// <summary>An object with colliders, none of them enabled, makes no contact.</summary>
+		static bool Untouchable(GameObject g)
+		{
+			Collider[] c = g.GetComponents<Collider>();
+			return c.Length > 0 && !c.Any(x => x.enabled);
+		}
 		static void Deliver(GameObject to, GameObject other, string message, bool trigger)
 		{
-			if (to.destroyed || other.destroyed || !to.activeInHierarchy) return;
+			if (to.destroyed || other.destroyed || !to.activeInHierarchy || Untouchable(to) || Untouchable(other)) return;
 			Collider col = other.GetComponent<Collider>();
 			object arg = trigger ? (object)col : new Collision(other, col);
 			foreach (MonoBehaviour b in Behaviours(to)) if (b.enabled) Call(b, message, arg);
