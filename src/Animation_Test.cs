@@ -21,6 +21,6 @@ public class Animation_Test : MonoBehaviour
 	public void StopStealth_Attack()
 	{
 		base.gameObject.transform.parent = null;
-		base.gameObject.transform.rotation = new Quaternion(0f, base.gameObject.transform.rotation.y, 0f, 1f);
+		base.gameObject.transform.rotation = Quaternion.Euler(0f, base.gameObject.transform.eulerAngles.y, 0f);
 	}
 }

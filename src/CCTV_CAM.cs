@@ -22,7 +22,7 @@ public class CCTV_CAM : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		base.StartCoroutine(this.RedBlue_Icon());
+		base.StartCoroutine("RedBlue_Icon");
 		this.N = 0;
 		this.AS = base.gameObject.GetComponent<AudioSource>();
 		if (Constants.isSoundOn())
@@ -38,7 +38,7 @@ public class CCTV_CAM : MonoBehaviour
 		base.StartCoroutine(this.Start_CamAgain());
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("FarCollision").gameObject.SetActive(false);
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("CloseCollision").gameObject.SetActive(false);
-		base.StopCoroutine(this.RedBlue_Icon());
+		base.StopCoroutine("RedBlue_Icon");
 		base.gameObject.GetComponent<MapMarker>().markerSprite = this.C_Icon[0];
 	}
 	private IEnumerator Start_CamAgain()
@@ -48,6 +48,7 @@ public class CCTV_CAM : MonoBehaviour
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("FarCollision").gameObject.SetActive(true);
 		base.gameObject.transform.FindChild("EnemyEyes (1)").FindChild("CloseCollision").gameObject.SetActive(true);
 		this.Hacked = false;
+		base.StartCoroutine("RedBlue_Icon");
 		base.StopCoroutine(this.Start_CamAgain());
 		yield break;
 	}
@@ -115,7 +116,7 @@ public class CCTV_CAM : MonoBehaviour
 	public void StartMovement()
 	{
 		this.Alert = false;
-		base.StartCoroutine(this.RedBlue_Icon());
+		base.StartCoroutine("RedBlue_Icon");
 		if (Constants.isSoundOn())
 		{
 			this.AS.Play();
@@ -137,7 +138,7 @@ public class CCTV_CAM : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		base.gameObject.GetComponent<MapMarker>().markerSprite = this.C_Icon[1];
 		yield return new WaitForSeconds(0.25f);
-		base.StartCoroutine(this.RedBlue_Icon());
+		base.StartCoroutine("RedBlue_Icon");
 		yield break;
 	}
 }

@@ -118,8 +118,9 @@ public class CodePanel : MonoBehaviour {
 	/// </summary>
 	public void Enter_Pressed() {
 		// Enter does not require four digits: whatever is on screen is compared, and any mismatch
-		// costs a try.
+		// costs a try. Input stays locked until the check has run.
 		if (!Access) {
+			Access = true;
 			StartCoroutine (Access_Chk ());
 			Play_Sounds (2);
 		}

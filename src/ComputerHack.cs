@@ -127,7 +127,7 @@ public class ComputerHack : MonoBehaviour {
 		for (int i = 0; i <= 4; i++) {
 			T1 [i].text = (T1_S + i).ToString ();
 		}
-		StartCoroutine (T1_Count ());
+		StartCoroutine ("T1_Count");
 	}
 
 	void T2_Range () {
@@ -138,7 +138,7 @@ public class ComputerHack : MonoBehaviour {
 		for (int i = 0; i <= 4; i++) {
 			T2 [i].text = (T2_S + i).ToString ();
 		}
-		StartCoroutine (T2_Count());
+		StartCoroutine ("T2_Count");
 	}
 
 	void T3_Range () {
@@ -149,7 +149,7 @@ public class ComputerHack : MonoBehaviour {
 		for (int i = 0; i <= 4; i++) {
 			T3 [i].text = (T3_S + i).ToString ();
 		}
-		StartCoroutine (T3_Count());
+		StartCoroutine ("T3_Count");
 	}
 
 	void T4_Range () {
@@ -160,7 +160,7 @@ public class ComputerHack : MonoBehaviour {
 		for (int i = 0; i <= 4; i++) {
 			T4 [i].text = (T4_S + i).ToString ();
 		}
-		StartCoroutine (T4_Count());
+		StartCoroutine ("T4_Count");
 	}
 	void T5_Range () {
 		T5_S = Random.Range (0, 1000);
@@ -170,7 +170,7 @@ public class ComputerHack : MonoBehaviour {
 		for (int i = 0; i <= 4; i++) {
 			T5 [i].text = (T5_S + i).ToString ();
 		}
-		StartCoroutine (T5_Count());
+		StartCoroutine ("T5_Count");
 	}
 	IEnumerator T1_Count() {
 		yield return new WaitForSeconds (0.5f);
@@ -187,7 +187,7 @@ public class ComputerHack : MonoBehaviour {
 			}
 			// Each pass schedules the next tick itself, so the column keeps scrolling until Chk_B1
 			// is set.
-			StartCoroutine (T1_Count ());
+			StartCoroutine ("T1_Count");
 		}
 	}
 	IEnumerator T2_Count() {
@@ -200,7 +200,7 @@ public class ComputerHack : MonoBehaviour {
 				else
 					T2 [i].text = L_T;
 			}
-			StartCoroutine (T2_Count ());
+			StartCoroutine ("T2_Count");
 		}
 	}
 	IEnumerator T3_Count() {
@@ -213,7 +213,7 @@ public class ComputerHack : MonoBehaviour {
 				else
 					T3 [i].text = L_T;
 			}
-			StartCoroutine (T3_Count ());
+			StartCoroutine ("T3_Count");
 		}
 	}
 	IEnumerator T4_Count() {
@@ -226,7 +226,7 @@ public class ComputerHack : MonoBehaviour {
 				else
 					T4 [i].text = L_T;
 			}
-			StartCoroutine (T4_Count ());
+			StartCoroutine ("T4_Count");
 		}
 	}
 	IEnumerator T5_Count() {
@@ -239,7 +239,7 @@ public class ComputerHack : MonoBehaviour {
 				else
 					T5 [i].text = L_T;
 			}
-			StartCoroutine (T5_Count ());
+			StartCoroutine ("T5_Count");
 		}
 	}
 
@@ -269,7 +269,7 @@ public class ComputerHack : MonoBehaviour {
 			// The click after a miss clears the flag and starts a fresh scroll loop.
 			Btn1_T.text = "STOP";
 			Chk_B1 = false;
-			StartCoroutine (T1_Count ());
+			StartCoroutine ("T1_Count");
 		}
 		Btn_ClickSound ();
 	}
@@ -296,7 +296,7 @@ public class ComputerHack : MonoBehaviour {
 		} else {
 			Btn2_T.text = "STOP";
 			Chk_B2 = false;
-			StartCoroutine (T2_Count ());
+			StartCoroutine ("T2_Count");
 		}
 		Btn_ClickSound ();
 	}
@@ -323,7 +323,7 @@ public class ComputerHack : MonoBehaviour {
 		} else {
 			Btn3_T.text = "STOP";
 			Chk_B3 = false;
-			StartCoroutine (T3_Count ());
+			StartCoroutine ("T3_Count");
 		}
 		Btn_ClickSound ();
 	}
@@ -350,7 +350,7 @@ public class ComputerHack : MonoBehaviour {
 		} else {
 			Btn4_T.text = "STOP";
 			Chk_B4 = false;
-			StartCoroutine (T4_Count ());
+			StartCoroutine ("T4_Count");
 		}
 		Btn_ClickSound ();
 	}
@@ -377,7 +377,7 @@ public class ComputerHack : MonoBehaviour {
 		} else {
 			Btn5_T.text = "STOP";
 			Chk_B5 = false;
-			StartCoroutine (T5_Count ());
+			StartCoroutine ("T5_Count");
 		}
 		Btn_ClickSound ();
 	}

@@ -85,9 +85,6 @@ public class DailyTasks : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("Day"))
 			PlayerPrefs.SetString("Day","day_1");
 
-		TextAsset XmlReader = Resources.Load("CustomData/Tasks") as TextAsset;
-		readingData(XmlReader.text.ToString());
-
 		for (int i  = 1 ; i <= 8 ; i++){
 
 			if(i == 8 && PlayerPrefs.GetString("Day").Equals("day_"+i)){
@@ -104,6 +101,9 @@ public class DailyTasks : MonoBehaviour {
 
 
 		}
+		// The tasks are read after day_8 has turned back to day_1, so they match the label.
+		TextAsset XmlReader = Resources.Load("CustomData/Tasks") as TextAsset;
+		readingData(XmlReader.text.ToString());
 	}
 
 	void checkFileExists(string file){

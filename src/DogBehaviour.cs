@@ -110,6 +110,8 @@ public class DogBehaviour : MonoBehaviour {
 	}
 
 	public void Alert() {
+		// Ends a waypoint pause, so it cannot send the dog walking again during the chase.
+		StopAllCoroutines ();
 		Walk = false;
 		Anim.Play ("run");
 		Anim ["run"].speed = 1.5f;
@@ -173,9 +175,13 @@ public class DogBehaviour : MonoBehaviour {
 
 	IEnumerator Col_Return() {
 		yield return new WaitForSeconds (0.75f);
-		// Clearing Run_Chk lets Update restart the bite loop or the chase after the stagger.
+		// Clearing Run_Chk lets Update restart the bite loop; the chase resumes at running speed.
 		Hit_Chk = false;
 		Run_Chk = false;
+		if (Alert_Chk && !Death_Chk) {
+			Anim.Play ("run");
+			Nav.speed = 3f;
+		}
 	}
 
 	public void Active_Jaw() {

@@ -1,7 +1,7 @@
 /*
  * Rebuilds a horizontal scroll list each time the object is enabled. Old children of scrollContent
  * are destroyed, noOfItems copies of item named "1" upward are parented under it, and the content
- * is widened to fit. Start widens it again through the same method.
+ * is widened to fit. Start sets the same width again through the same method.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,11 +30,11 @@ public class DynamicHorizontalSlider : MonoBehaviour
 
 
 	public void SetContentHeight(){
-		// Destroy takes effect at frame end, so childCount still includes the old children here;
-		// with 5 new items and none before, 4 * 200 = 800 is added to the width.
-		float scrollContentHeight = (scrollContent.transform.childCount - 1) * 200;
+		// Destroy takes effect at frame end, so the old children still count in childCount; the
+		// width follows noOfItems instead. With 5 items the width is 4 * 200 = 800 beyond the first.
+		float scrollContentHeight = (noOfItems - 1) * 200;
 		Debug.Log ("scrollContentHeight = "+scrollContentHeight);
-		scrollContent.sizeDelta = new Vector2 (scrollContent.sizeDelta.x+scrollContentHeight, scrollContent.sizeDelta.y);
+		scrollContent.sizeDelta = new Vector2 (scrollContentHeight, scrollContent.sizeDelta.y);
 	}
 
 	void InitializeList ()

@@ -199,6 +199,7 @@ public class Enemy_Behaviour : EnemyCommonBehaviour{
 		public void Weapon_Disactive(){
 			switch(EnemyType){
 			case State.Unarmed :
+				Hand1.GetComponent<BoxCollider>().enabled = false;
 				Hand2.GetComponent<BoxCollider>().enabled = false;
 				break;
 			case State.Knife_Or_Rod :

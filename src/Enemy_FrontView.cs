@@ -74,8 +74,8 @@ public class Enemy_FrontView : MonoBehaviour {
 				
 			}else{
 				if(gameObject.tag != "Cam"){
-					StopCoroutine(Call_ColliderSize());
-					StartCoroutine(Call_ColliderSize());
+					StopCoroutine("Call_ColliderSize");
+					StartCoroutine("Call_ColliderSize");
 				}	
 			}
 		}

@@ -88,7 +88,7 @@ public class FreeCashPanel : MonoBehaviour
         //Unity Ads//
         if (IntegrationManager.Instance.hasUnityAds_RewardedVideo())
         {
-            IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash", 100);
+            IntegrationManager.Instance.ShowUnityAds_RewardedVideo(RewardType.ToString(), videoReward);
         }
     }
 
@@ -110,6 +110,7 @@ public class FreeCashPanel : MonoBehaviour
             canCollectReward = false;
 
             PlayerPrefs.SetFloat("RewardTimer", TimeInSecondsToRewardAfter);
+            PlayerPrefs.SetString("LastGameTime", (System.DateTime.Now.ToBinary()).ToString());
 
             rewardTime = PlayerPrefs.GetFloat("RewardTimer");
         }

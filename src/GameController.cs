@@ -252,7 +252,7 @@ public class GameController : MonoBehaviour
 
             if (currentEnergy < 0)
             {
-                PlayerPrefs.SetInt("curr_energy", 10);
+                PlayerPrefs.SetInt("curr_energy", 0);
                 currentEnergy = PlayerPrefs.GetInt("curr_energy");
                 setHeaderUI("energy", 0);
             }

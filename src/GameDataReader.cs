@@ -267,9 +267,25 @@ public class GameDataReader : MonoBehaviour {
                 {
                     this.Chiefs = int.Parse(dataNode.InnerText);
                 }
+                else if(dataNode.Name.Equals("commandor"))
+                {
+                    this.Commandors = int.Parse(dataNode.InnerText);
+                }
+                else if(dataNode.Name.Equals("soldier"))
+                {
+                    this.Soldiers = int.Parse(dataNode.InnerText);
+                }
+                else if(dataNode.Name.Equals("ranger"))
+                {
+                    this.Rangers = int.Parse(dataNode.InnerText);
+                }
+                else if(dataNode.Name.Equals("gun_type"))
+                {
+                    this.GunType = dataNode.InnerText.ToString();
+                }
                 else if (dataNode.Name.Equals("time"))
                 {
-                    this.LevelTime = float.Parse(dataNode.InnerText);
+                    this.LevelTime = float.Parse(dataNode.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (dataNode.Name.Equals("target"))
                 {

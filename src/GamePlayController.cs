@@ -128,7 +128,7 @@ public class GamePlayController : MonoBehaviour {
 			int minutes = Mathf.FloorToInt(time / 60F);
 			int hours = Mathf.FloorToInt(minutes /60F);
 			int seconds = Mathf.FloorToInt(time - minutes * 60);
-			GameTimerTxt.text = string.Format("{00:00}:{01:0}:{02:00}",hours,minutes,seconds);
+			GameTimerTxt.text = string.Format("{00:00}:{01:0}:{02:00}",hours,minutes%60,seconds);
 
 			if (time < 1) {
 				time = 0;
@@ -164,7 +164,7 @@ public class GamePlayController : MonoBehaviour {
 		targetKilled+=count;
 		targetText.text = (total_target-targetKilled).ToString();
 		progressTxt.text = PlayerPrefs.GetString("GPTarget") +" Remaining";
-		if(targetKilled>=total_target && !isTimeUp)
+		if(targetKilled>=total_target && !isOver)
 		{
 			StartCoroutine(OnGameUp());
 		}
@@ -174,8 +174,8 @@ public class GamePlayController : MonoBehaviour {
 	{
 		targetKilledShotgun += kills;
 		targetText.text = (total_target-targetKilledShotgun).ToString();
-		progressTxt.text =  " Remaining";
-		if(targetKilledShotgun>=total_target && !isTimeUp)
+		progressTxt.text = PlayerPrefs.GetString("GPTarget") +" Remaining";
+		if(targetKilledShotgun>=total_target && !isOver)
 		{
 			StartCoroutine(OnGameUp());
 		}

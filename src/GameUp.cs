@@ -114,6 +114,7 @@ public class GameUp : MonoBehaviour {
 				isBoost=false;
 				LvLParticles.Play(true);
 				XPReward.text = "LvL "+GameC.currentLvl;
+				CollectButtton.SetActive(true);
 			}
 			if (xpBoost >= targetXp) {
 				xpBoost= targetXp;
@@ -126,7 +127,7 @@ public class GameUp : MonoBehaviour {
 
 	public void collectReward()
 	{
-		GameC.UpdateCash(PlayerPrefs.GetInt("CashReward")*counter+PlayerPrefs.GetInt("LevelBonus"));
+		GameC.UpdateCash(PlayerPrefs.GetInt("CashReward")*counter+PlayerPrefs.GetInt("LevelBonus")*counter);
 		GameC.UpdateGold(PlayerPrefs.GetInt("GoldReward")*counter);
 		GameC.UpdateScore(PlayerPrefs.GetInt("PlayerGameScore")*counter);
 		reset();

@@ -316,7 +316,7 @@ public class GunStore : MonoBehaviour {
 				if(PlayerPrefs.GetString("Rifle_CurrentGunName") == CurrentGunName.text)
 				{
 					GameObject po = Instantiate(GC.popup) as GameObject;
-					po.name = "NotEnoughGold";
+					po.name = "equiped";
 					po.GetComponent<PopUp>().setPopUp("Already Equiped",CurrentGunName.text+" is already equiped","OK","ok");
 					po.gameObject.transform.SetParent(GC.gameObject.transform,false);
 					buyBtn.GetComponent<Image>().sprite = equippedSprite;

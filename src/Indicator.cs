@@ -50,9 +50,8 @@ public class Indicator : MonoBehaviour {
 			}
 			else
 			{
-				// A null entry sets Dis to 0, so no later enemy can be nearer in this pass and the
-				// readout shows 0 M.
-				Dis = 0;
+				// A destroyed enemy is skipped; the nearest one left is picked.
+				continue;
 			}
 		}
 		int D = (int)Dis;

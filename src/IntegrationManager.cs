@@ -223,7 +223,11 @@ public class IntegrationManager:MonoBehaviour {
 	public void StartUnityAds()
 	{
 		string gameid=null;
+#if UNITY_IOS
+		gameid=UnityAds_iOSID;
+#else
 		gameid=UnityAds_AndroidID;
+#endif
 		if (String.IsNullOrEmpty(gameid)) {
 			UnityEngine.Debug.LogError ("Failed to initialize Unity Ads. Game ID is null or empty.");
 		} else if (!Advertisement.isSupported) {
@@ -270,6 +274,8 @@ public class IntegrationManager:MonoBehaviour {
 	public void ShowUnityAds_RewardedVideo() 
 	{
 		if (Advertisement.IsReady (UnityAds_zoneID)) {
+			_value=0;
+			_reward=string.Empty;
 			var options = new ShowOptions { resultCallback = HandleShowResult };
 			Advertisement.Show (UnityAds_zoneID, options);
 		}
@@ -391,10 +397,13 @@ public class IntegrationManager:MonoBehaviour {
 					if(typeOfReward.Equals("Cash"))
 					{
 						GameController tempGame=FindObjectOfType<GameController>();
-						tempGame.UpdateCash(100);
+						tempGame.UpdateCash(valueOfReward);
 					}
 					else if(typeOfReward.Equals("Gold"))
-					{}
+					{
+						GameController tempGame=FindObjectOfType<GameController>();
+						tempGame.UpdateGold(valueOfReward);
+					}
 					else if(typeOfReward.Equals("Coin"))
 					{}
 					else
@@ -410,7 +419,7 @@ public class IntegrationManager:MonoBehaviour {
 						GameObject myPopUp=Instantiate (PopUpObj);
 						myPopUp.name="MyPopup";
 						myPopUp.transform.SetParent(CanvasObj.transform,false);
-						string temp="You have completed the video, collect your 100 Cash reward";
+						string temp="You have completed the video, collect your "+valueOfReward.ToString()+" "+typeOfReward+" reward";
 						myPopUp.GetComponent<PopUp>().setPopUp("Get your reward",temp,"Collect","ok");
 					}
 					string temp3="Heyzapp Ads "+typeOfReward+" On Level_"+(PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason")+PlayerPrefs.GetString("GPSeries")+"_LevelComp")-1).ToString()+" Reward="+valueOfReward.ToString();

@@ -20,6 +20,12 @@ public class LeaderBoardManager : MonoBehaviour {
 		}
 
 	}
+
+	void OnDisable() {
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
 	
 	
 

@@ -39,8 +39,8 @@ public class Lock_Changer : MonoBehaviour
 			// the collider still on, so the player can come back.
 			if (gameObject.name == "Passcode" && !Game_Controller.Instance.FoundCode_Chk && !R_Chk) {
 				MSG.SetActive (true);
-				StopCoroutine (Stop_MSg ());
-				StartCoroutine (Stop_MSg ());
+				StopCoroutine ("Stop_MSg");
+				StartCoroutine ("Stop_MSg");
 				return;
 			}
 			// Disabling the collider stops repeated contacts from restarting the sequence.

@@ -292,6 +292,9 @@ public class PlayModes : MonoBehaviour {
 		PlayerPrefs.SetInt(key + "_Level", level);
 		if (PlayerPrefs.GetInt(key + "_LevelComp") <= level) PlayerPrefs.SetInt(key + "_LevelComp", level + 1);
 		PlayerPrefs.SetInt("GPChiefs", data.Chiefs);
+		PlayerPrefs.SetInt("GPCommandors", data.Commandors);
+		PlayerPrefs.SetInt("GPSoldiers", data.Soldiers);
+		PlayerPrefs.SetInt("GPRangers", data.Rangers);
 		PlayerPrefs.SetString("GPTarget", data.MainTarget);
 		PlayerPrefs.SetFloat("GPTime", data.LevelTime);
         GC.UpdateEnergy(1);

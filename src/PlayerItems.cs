@@ -156,11 +156,11 @@ public class PlayerItems : MonoBehaviour {
 
 		for (int i = 0; i < myItems.Length; i++) {
 			myItems[i].setUpgradeIndex(PlayerPrefs.GetInt(myItems[i].Name+"_Upgrade"));
-			DamageBar.fillAmount = myItems[i].Damage.Values[myItems[i].getUpgradeIndex()]/myItems[i].Damage.totalValue;
-			StabiltyBar.fillAmount = myItems[i].Stability.Values[myItems[i].getUpgradeIndex()]/myItems[i].Stability.totalValue;
-			QualityBar.fillAmount = myItems[i].Quality.Values[myItems[i].getUpgradeIndex()]/myItems[i].Quality.totalValue;
-			ItemIcon.overrideSprite = myItems[i].Display;
-			ItemNameTxt.text = myItems[i].Name;
+			DamageBar.fillAmount = myItems[selectedItemIndex].Damage.Values[myItems[selectedItemIndex].getUpgradeIndex()]/myItems[selectedItemIndex].Damage.totalValue;
+			StabiltyBar.fillAmount = myItems[selectedItemIndex].Stability.Values[myItems[selectedItemIndex].getUpgradeIndex()]/myItems[selectedItemIndex].Stability.totalValue;
+			QualityBar.fillAmount = myItems[selectedItemIndex].Quality.Values[myItems[selectedItemIndex].getUpgradeIndex()]/myItems[selectedItemIndex].Quality.totalValue;
+			ItemIcon.overrideSprite = myItems[selectedItemIndex].Display;
+			ItemNameTxt.text = myItems[selectedItemIndex].Name;
 
 		}
 		UpdatePlayerInventory();

@@ -84,7 +84,7 @@ public class Player_BehaviourController : MonoBehaviour
     public GameObject[] Muzzles;
     public GameObject[] CCTVS;
     public GameObject[] Stealth_Btns;
-    private GameObject[] Cam_Btns;
+    private GameObject[] Cam_Btns = new GameObject[0];
     public bool Once;
     public bool Alert_StealthChk;
     public bool StealthMode_check;
@@ -746,7 +746,7 @@ public class Player_BehaviourController : MonoBehaviour
         {
             foreach(Collider Col in Cols)
             {
-                if (Col.gameObject.GetComponent<Enemy_Behaviour>() != null && !Col.gameObject.GetComponent<Enemy_Behaviour>().Alert_Chk && Col.gameObject.GetComponent<NavMeshAgent>().remainingDistance <= Dis_PVE)
+                if (Col.gameObject.GetComponent<Enemy_Behaviour>() != null && !Col.gameObject.GetComponent<Enemy_Behaviour>().Alert_Chk && Vector3.Distance(Col.gameObject.transform.position, gameObject.transform.position) <= Dis_PVE)
                 {
                     Col.gameObject.GetComponent<Enemy_Behaviour>().Alert();
                 }
@@ -990,7 +990,7 @@ public class Player_BehaviourController : MonoBehaviour
         {
             BloodEffect.GetComponent<ParticleSystem>().Play();
             Btn_PressedChk = true;
-            StartCoroutine(Remove_HitEffects());
+            StartCoroutine("Remove_HitEffects");
         }
 
         private void OnCollisionEnter(Collision collision)
@@ -1006,11 +1006,11 @@ public class Player_BehaviourController : MonoBehaviour
             {
                 collision.gameObject.GetComponent<BoxCollider>().enabled = false;
             }
-                StopCoroutine(Remove_HitEffects());
+                StopCoroutine("Remove_HitEffects");
                 Hit();
                 switch (collision.gameObject.name)
                 {
-                    case "mixamorig:RightHand":
+                    case "mixamorig:RightHand": case "mixamorig:LeftHand":
                         Damage(3f);
                         Kill_Colliders(collision);
                         break;
@@ -1029,7 +1029,7 @@ public class Player_BehaviourController : MonoBehaviour
                 }
             if (Stealth_Chk)
             {
-                if(collision.gameObject.transform.root != Stealth_Aim || collision.gameObject != Stealth_Aim)
+                if(collision.gameObject.transform.root.gameObject != Stealth_Aim && collision.gameObject != Stealth_Aim)
                 {
                     StopStealth_Attack();
                 }
@@ -1106,7 +1106,7 @@ public class Player_BehaviourController : MonoBehaviour
             {
                 if (collision.gameObject.transform.root.tag == "Enemy")
                 {
-                    Col_Check = false;
+                    Col_Check = true;
                 }
 
             }
@@ -1118,9 +1118,10 @@ public class Player_BehaviourController : MonoBehaviour
         /// <param name="D"></param>
         public void Damage(float D)
         {
-            if (HealthValue <= 0)
+            if (HealthValue - D <= 0)
             {
                 HealthValue = 0;
+                Game_Controller.Instance.Count_Health(HealthValue);
                 Controller_UI.SetActive(false);
                 StopAllCoroutines();
                 gameObject.GetComponent<CapsuleCollider>().enabled = false;

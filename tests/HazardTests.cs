@@ -46,7 +46,8 @@ public class HazardTests
 			Assert.Equal("1234", Text("Screen_Txt"));
 			s.Run("press CodePanel Back_Pressed", "press CodePanel Back_Pressed");
 			Assert.Equal("12", Text("Screen_Txt"));
-			s.Run("press CodePanel Enter_Pressed", "wait 0.6");
+			// A second tap while the entry is checked costs nothing more.
+			s.Run("press CodePanel Enter_Pressed", "press CodePanel Enter_Pressed", "wait 0.6");
 			Assert.Equal("Access Denied", Text("Screen_Txt"));
 			Assert.Equal("TRY : 2", Text("Chance_Txt"));
 			Keys(s, "9");
@@ -136,6 +137,12 @@ public class HazardTests
 			s.Run("press HackScreen Btn1_Click", "wait 0.6");
 			Assert.Equal("STOP", Text("Btn1_T"));
 			Assert.NotEqual(frozen, Text("T1_2"));
+			// A miss restarted at once scrolls at the one pace, a step each half second.
+			while (Text("T1_2") == Text("T1_C")) s.Run("frames 1");
+			s.Run("press HackScreen Btn1_Click", "press HackScreen Btn1_Click");
+			int steps = 0;
+			for (int f = 0; f < 100; f++) { string was = Text("T1_2"); s.Run("frames 1"); if (Text("T1_2") != was) steps++; }
+			Assert.InRange(steps, 3, 4);
 			StopColumn(s, 1);
 			Assert.Equal("HACKED", Text("Btn1_T"));
 		}
@@ -284,6 +291,44 @@ public class HazardTests
 			Assert.Equal("standBite", anim.playing);
 			s.Run("touch STANDARD_WOLF__Head Player");
 			Assert.Equal("96%", Text("Health"));
+		}
+	}
+
+	static void RunFrom(Session s, DogBehaviour dog, float seconds)
+	{
+		Vector3 d = (Player.transform.position - dog.transform.position).normalized;
+		s.Run("axis " + d.x + " " + d.z, "wait " + seconds, "axis 0 0");
+	}
+
+	[Fact]
+	public void AStaggeredDogChasesAPlayerWhoSlipsAway()
+	{
+		using (Session s = Play(6))
+		{
+			DogBehaviour dog = s.Any<DogBehaviour>();
+			Animation anim = dog.GetComponent<Animation>();
+			Approach(s, () => dog.transform.position, 5.5f, 0.4f);
+			for (int i = 0; i < 200 && anim.playing != "standBite"; i++) s.Run("frames 1");
+			s.Run("press Player PlayerBehaviour_OnBtn Attack", "touch Player/mixamorig:RightHand Dog");
+			Assert.Equal("getHit", anim.playing);
+			RunFrom(s, dog, 1.5f);
+			Assert.Equal("run", anim.playing);
+		}
+	}
+
+	[Fact]
+	public void ADogAlertedWhilePausingAtAWaypointKeepsRunning()
+	{
+		using (Session s = Play(6))
+		{
+			DogBehaviour dog = s.Any<DogBehaviour>();
+			Animation anim = dog.GetComponent<Animation>();
+			Approach(s, () => new Vector3(20f, 0f, -1f), 0.3f);
+			for (int i = 0; i < 500 && !(anim.playing == "idleLookAround" && dog.transform.position.x > 19f); i++) s.Run("frames 1");
+			Approach(s, () => dog.transform.position, 5.5f);
+			RunFrom(s, dog, 3f);
+			Assert.Equal("run", anim.playing);
+			Assert.Equal(3f, dog.GetComponent<NavMeshAgent>().speed);
 		}
 	}
 

@@ -170,6 +170,10 @@ public class MenuTests
 			s.Run("press EnergyPurchase PopUpAction", "press MainMenu actionOfButton energy", "press GameController PurchaseEnergy");
 			Assert.Equal(0.9f, s.Get<Image>("energyBar").fillAmount, 3);
 			Assert.Equal("Insufficient Cash", Txt(s, "title"));
+			// Spending more than is left empties the energy; it does not refill it.
+			PlayerPrefs.SetInt("curr_energy", 0);
+			s.Run("press MainMenu actionOfButton energy");
+			Assert.Equal(0, PlayerPrefs.GetInt("curr_energy"));
 		}
 	}
 

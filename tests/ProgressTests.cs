@@ -165,19 +165,23 @@ public class ProgressTests
 	}
 
 	[Theory]
-	[InlineData("Done", "Day 2", 0)]
-	[InlineData("NotDone", "Day 1", 2)]
-	public void NewDayAfterADayOnceEveryTaskIsClaimed(string allClaimed, string day, int kills)
+	[InlineData("day_1", "Done", "Day 2", 0)]
+	[InlineData("day_1", "NotDone", "Day 1", 2)]
+	[InlineData("day_7", "Done", "Day 1", 0)]
+	public void NewDayAfterADayOnceEveryTaskIsClaimed(string stored, string allClaimed, string day, int kills)
 	{
 		using (Session s = new Session().ToMainMenu())
 		{
 			BackInMain(s, () => {
+				PlayerPrefs.SetString("Day", stored);
 				PlayerPrefs.SetString("NowDate", DateTime.Now.AddHours(-25).ToBinary().ToString());
 				PlayerPrefs.SetString("DailyTaskAll", allClaimed);
 				PlayerPrefs.SetInt("DailyChiefs", 2);
 			});
 			Assert.Equal(day, Text(s, "day"));
 			Assert.Equal(kills, PlayerPrefs.GetInt("DailyChiefs"));
+			// The tasks drawn are the shown day's.
+			Assert.NotNull(s.Find("kill_target_Task" + day.Replace("Day ", "day_")));
 		}
 	}
 
@@ -200,8 +204,20 @@ public class ProgressTests
 		}
 	}
 
+	[Fact]
+	public void AnXpRewardPastTheNextLevelStillOffersCollect()
+	{
+		using (Session s = new Session().ToMainMenu())
+		{
+			BackInMain(s, () => { Result("GameUp"); PlayerPrefs.SetInt("XpReward", 400); });
+			s.Run("wait 15");
+			Assert.Equal("300/300", Text(s, "XPNeededTxt"));
+			Assert.NotNull(s.Find("CollectButtton"));
+		}
+	}
+
 	[Theory]
-	[InlineData("Finished", "congrats! reward has been doubled.", 390, 5, 600)]
+	[InlineData("Finished", "congrats! reward has been doubled.", 430, 5, 600)]
 	[InlineData("Skipped", "Interupted! reward can't be doubled", 240, 3, 300)]
 	[InlineData("Failed", "failed! reward can't be doubled.", 240, 3, 300)]
 	public void VideoDoublesTheRewardOnlyWhenWatched(string ad, string message, int cash, int gold, int score)

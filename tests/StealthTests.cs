@@ -58,6 +58,11 @@ public class StealthTests
 			Assert.Equal(new Vector3(10f, 0f, 10f), Indicator.Instance.Target.transform.position);
 			Assert.False(GameObject.Find("Door (1)").GetComponent<Animator>().enabled);
 			Assert.DoesNotContain(new[] { "Lvl_Completed", "Lvl_Paused", "WindowsAlert", "Continue_Panel", "GC_Anim", "Cash_Msg", "Pk_Msg", "MSG" }, Shown);
+			// A guard that is gone is passed over: the one left is pointed at.
+			Object.Destroy(Indicator.Instance.Target);
+			s.Run("wait 0.5");
+			Assert.Equal(Guards.Single().gameObject, Indicator.Instance.Target);
+			Assert.Equal("Distance : 15 M", Text("Dis_Txt"));
 		}
 	}
 
@@ -241,13 +246,30 @@ public class StealthTests
 			for (int i = 0; i < 100 && !Shown("EnemyBullet"); i++) s.Run("frames 1");
 			s.Run("touch EnemyBullet Player");
 			Assert.Equal("93.5%", Text("Health"));
+			// The bullet that leaves no health kills: 2.5 left and a 6.5 hit.
+			string before = "";
 			for (int i = 0; i < 40 && PlayerPrefs.GetString("GameStatus") != "GameOver"; i++)
 			{
 				for (int f = 0; f < 100 && !Shown("EnemyBullet"); f++) s.Run("frames 1");
+				before = Text("Health");
 				s.Run("touch EnemyBullet Player", "wait 0.3");
 			}
+			Assert.Equal("2.5%", before);
+			Assert.Equal("0%", Text("Health"));
 			Assert.Equal("BRUTAL GUARDS ATTACKS MADE YOU PASS OUT.", Text("GO_Msg"));
 			Assert.True(Player.Player_Anim.GetBool("Death"));
+		}
+	}
+
+	[Fact]
+	public void EitherHandOfAGuardHurtsOnEveryPunch()
+	{
+		using (Session s = Play(1))
+		{
+			s.Run("frames 1", "touch Enemy(Clone)/mixamorig:LeftHand Player");
+			Assert.Equal("97%", Text("Health"));
+			s.Run("press Enemy(Clone) Weapon_Active", "leave Enemy(Clone)/mixamorig:LeftHand Player", "touch Enemy(Clone)/mixamorig:RightHand Player");
+			Assert.Equal("94%", Text("Health"));
 		}
 	}
 

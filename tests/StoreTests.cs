@@ -185,6 +185,10 @@ public class StoreTests
 			Assert.StartsWith(shown, Text(s, "FreeCashTimeTxt"));
 			s.Run("press FreeCash CollectTimerReward", "wait 1");
 			Assert.Equal(cash, Pref("total_cash"));
+			// The game ends with the panel open; on the next start the wait runs from the collect.
+			UnityEngine.Object.Destroy(s.Find("FreeCash"));
+			s.Run("frames 1", "press GameController freeCashButton");
+			Assert.StartsWith("Collect In:", Text(s, "FreeCashTimeTxt"));
 		}
 	}
 
@@ -213,6 +217,8 @@ public class StoreTests
 			Assert.Contains("purchase " + product + ": not paid", s.Run("press ChristmasOffer(Clone) PurchasingOfferPack"));
 			s.Run("press MyPopup PopUpAction", "press ChristmasOffer(Clone) PurchasedOffer", "press ChristmasOffer(Clone) Close");
 			Assert.Equal(unlocked, PlayerPrefs.GetString(key));
+			// The store still shows the item it has selected.
+			Assert.Equal("Steel Rod", s.Get<PlayerItems>("BaseBall Bat").ItemNameTxt.text);
 			// With all levels unlocked no offer is left.
 			s.Run("press GameController OpenChristmasOffer");
 			Assert.Equal(product == "unlock_levels", s.Find("NoOffers") != null);
