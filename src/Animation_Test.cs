@@ -3,9 +3,6 @@ using UnityEngine;
 public class Animation_Test : MonoBehaviour
 {
 	public GameObject Enemy;
-	public Animation_Test()
-	{
-	}
 	private void Start()
 	{
 	}

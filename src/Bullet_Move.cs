@@ -13,13 +13,9 @@ public class Bullet_Move : MonoBehaviour
 	}
 	public Bullet_Move.BulletType BT;
 	private float B_Life;
-	public Bullet_Move()
-	{
-	}
 	private void Start()
 	{
-		Bullet_Move.BulletType bT = this.BT;
-		switch (bT)
+		switch (this.BT)
 		{
 		case Bullet_Move.BulletType.PistolBullet:
 			this.B_Life = 0.25f;
@@ -44,7 +40,6 @@ public class Bullet_Move : MonoBehaviour
 	{
 		yield return new WaitForSeconds(this.B_Life);
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 	private void OnCollisionEnter(Collision Col_Obj)
 	{

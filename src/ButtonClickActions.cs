@@ -150,7 +150,7 @@ public class ButtonClickActions : MonoBehaviour {
 		}else if (btn_type == "PopUpBeforeVideo"){ // on last episode when win the final boss #inapp #done
 			click();
 
-	  		GameObject popup = Instantiate (GC.popup) as GameObject;
+	  		GameObject popup = Instantiate (GC.popup);
 			popup.name = "WatchVideo";
 
 			popup.GetComponent<PopUp>().setPopUp("Watch Video!","Watch Video and get reward of 100 Cash","Watch Now","RewardedVideo");

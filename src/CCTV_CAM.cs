@@ -13,9 +13,6 @@ public class CCTV_CAM : MonoBehaviour
 	private AudioSource AS;
 	private bool Alert;
 	private bool Hacked;
-	public CCTV_CAM()
-	{
-	}
 	private void Start()
 	{
 		this.RL = true;
@@ -50,7 +47,6 @@ public class CCTV_CAM : MonoBehaviour
 		this.Hacked = false;
 		base.StartCoroutine("RedBlue_Icon");
 		base.StopCoroutine(this.Start_CamAgain());
-		yield break;
 	}
 	private void Update()
 	{
@@ -100,7 +96,6 @@ public class CCTV_CAM : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.01f);
 		base.StartCoroutine(this.Rotate_CAM());
-		yield break;
 	}
 	public void StopMovement()
 	{
@@ -124,13 +119,12 @@ public class CCTV_CAM : MonoBehaviour
 	}
 	private IEnumerator Generate_Enemy()
 	{
-		GameObject Guard1 = UnityEngine.Object.Instantiate(this.Guard, this.S_Point.transform.position, Quaternion.identity) as GameObject;
+		GameObject Guard1 = UnityEngine.Object.Instantiate(this.Guard, this.S_Point.transform.position, Quaternion.identity);
 		Guard1.GetComponent<Enemy_Behaviour>().EnemyType = EnemyCommonBehaviour.State.Knife_Or_Rod;
 		Guard1.GetComponent<Enemy_Behaviour>().StartCoroutine("Alert_Me");
 		Guard1.name = "PatrolOfficer";
 		this.N++;
 		yield return new WaitForSeconds(2f);
-		yield break;
 	}
 	private IEnumerator RedBlue_Icon()
 	{
@@ -139,6 +133,5 @@ public class CCTV_CAM : MonoBehaviour
 		base.gameObject.GetComponent<MapMarker>().markerSprite = this.C_Icon[1];
 		yield return new WaitForSeconds(0.25f);
 		base.StartCoroutine("RedBlue_Icon");
-		yield break;
 	}
 }

@@ -5,9 +5,6 @@ public class Cam_Collison_Checker : MonoBehaviour
 	public GameObject Cam;
 	public GameObject Far_Pos;
 	public bool Move_Chk;
-	public Cam_Collison_Checker()
-	{
-	}
 	private void Start()
 	{
 	}

@@ -4,9 +4,6 @@ public class Cam_Dis : MonoBehaviour
 {
 	public Transform Close_Pos;
 	public Transform Col;
-	public Cam_Dis()
-	{
-	}
 	private void Start()
 	{
 	}

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Cam_Rot : MonoBehaviour
 {
-	public Cam_Rot()
-	{
-	}
 	private void Start()
 	{
 	}

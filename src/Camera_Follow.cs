@@ -7,9 +7,6 @@ public class Camera_Follow : MonoBehaviour
 	public GameObject Follower_Pos;
 	public GameObject Player;
 	private bool canLookWindow;
-	public Camera_Follow()
-	{
-	}
 	private void Start()
 	{
 		this.Player = GameObject.Find("Player");

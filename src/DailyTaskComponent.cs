@@ -192,8 +192,7 @@ public class DailyTaskComponent : MonoBehaviour {
 
 			GameController GC = FindObjectOfType <GameController>();
 			
-			GameObject popup = GC.popup as GameObject;
-			GameObject popupGO = Instantiate (popup) as GameObject;
+			GameObject popupGO = Instantiate (GC.popup);
 			
 			popupGO.name ="TaskNotDone";
 			popupGO.GetComponent<PopUp>().setPopUp("Task is in progress!","Complete it to claim your reward.","OK","ok");
@@ -206,8 +205,7 @@ public class DailyTaskComponent : MonoBehaviour {
 
 			GameController GC = FindObjectOfType <GameController>();
 			
-			GameObject popup = GC.popup as GameObject;
-			GameObject popupGO = Instantiate (popup) as GameObject;
+			GameObject popupGO = Instantiate (GC.popup);
 
 			if(PlayerPrefs.GetInt("TotalDailyTask")<= 0)
 				popupGO.GetComponent<PopUp>().setPopUp("Already Claimed","You have claimed this reward \n already Come back tomorrow for more","OK","ok");
@@ -227,8 +225,7 @@ public class DailyTaskComponent : MonoBehaviour {
 
 			GameController GC = FindObjectOfType <GameController>();
 
-			GameObject popup = GC.popup as GameObject;
-			GameObject popupGO = Instantiate (popup) as GameObject;
+			GameObject popupGO = Instantiate (GC.popup);
 			
 			if (rewardType == "cash"){
 

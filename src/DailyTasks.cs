@@ -245,7 +245,7 @@ public class DailyTasks : MonoBehaviour {
 			if (i % columnCount == 0) k++;
 
 			if(task_type[i] == "timer"){
-			GameObject newQuest = Instantiate(itemPrefab) as GameObject;
+			GameObject newQuest = Instantiate(itemPrefab);
 				newQuest.name =title[i] +"_Task"+ PlayerPrefs.GetString("Day");
 
 				if(!PlayerPrefs.HasKey(newQuest.gameObject.name)){
@@ -278,7 +278,7 @@ public class DailyTasks : MonoBehaviour {
 
 			}
 			else if(task_type[i] == "kill_target"){
-				GameObject newQuest = Instantiate(itemPrefab) as GameObject;
+				GameObject newQuest = Instantiate(itemPrefab);
 				newQuest.name =task_type[i] +"_Task"+ PlayerPrefs.GetString("Day");
 				newQuest.transform.SetParent (gameObject.transform);
 

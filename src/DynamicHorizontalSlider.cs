@@ -49,7 +49,7 @@ public class DynamicHorizontalSlider : MonoBehaviour
 
 	void InitializeNewItem (string name)
 	{
-		GameObject newItem = (GameObject)Instantiate (item);
+		GameObject newItem = Instantiate (item);
 		newItem.name = name;
 		newItem.transform.parent = scrollContent.transform;
 		newItem.GetComponent <RectTransform> ().rect.Set (cellPos.x, cellPos.y, cellPos.width, cellPos.height);

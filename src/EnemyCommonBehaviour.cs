@@ -108,7 +108,7 @@ public class EnemyCommonBehaviour : MonoBehaviour {
 
 	void Fire (Bullet_Move.BulletType BT)
 	{
-		GameObject B = Instantiate (Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation) as GameObject;
+		GameObject B = Instantiate (Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation);
 		B.name = "EnemyBullet";
 		B.GetComponent<Bullet_Move> ().BT = BT;
 		Play_Sound (EnemySounds [5]);

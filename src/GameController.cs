@@ -79,19 +79,19 @@ public class GameController : MonoBehaviour
 
         if((chrismasRandNum > 4)&&(PlayerPrefs.GetString("Christmas_All_Levels") != "Done"))
         {
-            GameObject GO = (GameObject)Instantiate(ChristmasOffer);
+            GameObject GO = Instantiate(ChristmasOffer);
             GO.GetComponent<ChristmasOffers>().setChristmasGift("Special offer","wooow! you are choosen for the great special gift of the year 2017. now you can unlock all levels. Limited Time offer.","Unlock_Levels");
             GO.transform.SetParent (this.transform, false);
         }
         else if(PlayerPrefs.GetString("Christmas_All_Levels") != "Done")
         {
-            GameObject GO = (GameObject)Instantiate(ChristmasOffer);
+            GameObject GO = Instantiate(ChristmasOffer);
             GO.GetComponent<ChristmasOffers>().setChristmasGift("Special offer","Congrats! you are choosen for the great special gift of the year 2017. now you can unlock all inventory at a time. Limited Time offer.","Unlock_Items");
             GO.transform.SetParent (this.transform, false);
         }
         else
         {
-            GameObject GO = (GameObject)Instantiate(this.popup);
+            GameObject GO = Instantiate(this.popup);
             GO.GetComponent<PopUp>().setPopUp("Sorry","No Offers available yet","Ok","ok");
             GO.name = "NoOffers";
             GO.transform.SetParent (gameObject.transform, false);
@@ -147,7 +147,7 @@ public class GameController : MonoBehaviour
     //*********************** Initialising Headers and Assets
 	public void freeCashButton()
 	{
-        GameObject GO = (GameObject)Instantiate(this.FreeCash);
+        GameObject GO = Instantiate(this.FreeCash);
         GO.GetComponent<RectTransform>().SetParent(this.transform,false);
         GO.name =  "FreeCash";
 	}
@@ -289,7 +289,7 @@ public class GameController : MonoBehaviour
         if (PlayerPrefs.GetString("GameStatus").Equals("GameUp"))
         {
             OpenMenu("MissionSelection");
-            GameObject GO = (GameObject)Instantiate(this.GameUp);
+            GameObject GO = Instantiate(this.GameUp);
             GO.name = "GameUp Menu";
             GO.transform.SetParent(this.gameObject.transform, false);
         }
@@ -297,7 +297,7 @@ public class GameController : MonoBehaviour
         else if (PlayerPrefs.GetString("GameStatus").Equals("GameOver"))
         {
             OpenMenu("MissionSelection");
-            GameObject GO = (GameObject)Instantiate(this.GameOver);
+            GameObject GO = Instantiate(this.GameOver);
             GO.name = "GameUp Menu";
             GO.transform.SetParent(this.gameObject.transform, false);
         }
@@ -479,14 +479,14 @@ public class GameController : MonoBehaviour
         {
             if (name.Equals("PlayerStore"))
             {
-                GameObject GO = (GameObject)Instantiate(this.popup);
+                GameObject GO = Instantiate(this.popup);
                 GO.GetComponent<PopUp>().setPopUp("Access Denied", "you will be able to purchase availbe inventory after 3rd level completeion", "Ok", "ok");
                 GO.name = "PlayerStoreAccess";
                 GO.transform.SetParent(gameObject.transform, false);
                 return;
             }else if (name.Equals("InventorySelection"))
             {
-                GameObject GO = (GameObject)Instantiate(this.popup);
+                GameObject GO = Instantiate(this.popup);
                 GO.GetComponent<PopUp>().setPopUp("Access Denied", "you will be able to use your availbe inventory after 3rd level completeion", "Ok", "ok");
                 GO.name = "PlayerStoreAccess";
                 GO.transform.SetParent(gameObject.transform, false);
@@ -533,7 +533,7 @@ public class GameController : MonoBehaviour
                 {
                     if (!GameObject.Find("Exit") && !FindObjectOfType<Loading>())
                     {
-                        GameObject GO = (GameObject)Instantiate(this.popup);
+                        GameObject GO = Instantiate(this.popup);
                         GO.name = "Exit";
                         GO.GetComponent<RectTransform>().SetParent(this.transform, false);
                         GO.GetComponent<PopUp>().setPopUp("Exit", "Do you want to exit?", "Yes", "quit");
@@ -626,14 +626,14 @@ public class GameController : MonoBehaviour
 
             if(PlayerPrefs.GetInt("total_cash") >= 100)
             {
-                GameObject GO = (GameObject)Instantiate(this.popup);
+                GameObject GO = Instantiate(this.popup);
                 GO.name = "EnergyPurchase";
                 GO.GetComponent<PopUp>().setPopUp("Purchase Energy","Click 'OK' to purchase 1 Energy for 100 Cash.","OK","energyPurchase");
                 GO.gameObject.transform.SetParent(this.gameObject.transform, false);
             }
             else
             {
-                GameObject GO = (GameObject)Instantiate(this.popup);
+                GameObject GO = Instantiate(this.popup);
                 GO.name = "NotEnoughCash";
                 GO.GetComponent<PopUp>().setPopUp("Insufficient Cash","Get contracts and earn more cash","OK","ok");
                 GO.gameObject.transform.SetParent(this.gameObject.transform, false);
@@ -641,7 +641,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            GameObject GO = (GameObject)Instantiate(this.popup);
+            GameObject GO = Instantiate(this.popup);
             GO.name = "EnergyPurchase";
             GO.GetComponent<PopUp>().setPopUp("Energy FULL","You are now fully reloaded! Go and get the new mission.","OK","ok");
             GO.gameObject.transform.SetParent(this.gameObject.transform, false);
@@ -690,7 +690,7 @@ public class GameController : MonoBehaviour
 
     public void NotEnoughCash()
     {
-        GameObject GO = (GameObject)Instantiate(this.popup);
+        GameObject GO = Instantiate(this.popup);
         GO.name = "NotEnoughCash";
         GO.GetComponent<PopUp>().setPopUp("Insufficient Cash", "You have insufficient cash, purchase cash pack from the store", "OK", "ok");
         GO.gameObject.transform.SetParent(this.gameObject.transform, false);
@@ -698,7 +698,7 @@ public class GameController : MonoBehaviour
 
     public void NotEnoughGold()
     {
-        GameObject GO = (GameObject)Instantiate(this.popup);
+        GameObject GO = Instantiate(this.popup);
         GO.name = "NotEnoughCash";
         GO.GetComponent<PopUp>().setPopUp("Insufficient Gold", "You have insufficient gold, purchase gold pack from the store", "OK", "ok");
         GO.gameObject.transform.SetParent(this.gameObject.transform, false);

@@ -85,8 +85,8 @@ public class GameDataReader : MonoBehaviour {
         for(int i = 0; i < dataCount; i++)
         {
             XmlNode node = Item.ChildNodes.Item(i);
-            GunStore newSeason = new GunStore(node);
-            this.AllGuns.Add(newSeason);
+            GunStore newGunStore = new GunStore(node);
+            this.AllGuns.Add(newGunStore);
         }
     }
 

@@ -75,7 +75,7 @@ public class GamePlayInventory : MonoBehaviour {
 	public void DrawingTasks(){
 
 		RectTransform itemSizeRT = Prefab.GetComponent<RectTransform>();
-		RectTransform parentRT = (RectTransform)gameObject.GetComponent<RectTransform>();
+		RectTransform parentRT = gameObject.GetComponent<RectTransform>();
 
 		float colomnWidth = parentRT.rect.width / columnCount;
 		float scaleFactor = colomnWidth / itemSizeRT.rect.width;

@@ -186,7 +186,7 @@ public class Game_Controller : MonoBehaviour
         T_E.text = Levels[LevelNo].EnemyPostions.Length.ToString();
         for (int i = 0; i <= Levels[LevelNo].EnemyPostions.Length - 1; i++)
         {
-            var en = Instantiate(Enemy, Levels[LevelNo].EnemyPostions[i].transform.position, Quaternion.identity) as GameObject;
+            var en = Instantiate(Enemy, Levels[LevelNo].EnemyPostions[i].transform.position, Quaternion.identity);
             en.transform.rotation = Levels[LevelNo].EnemyPostions[i].transform.rotation;
             en.GetComponent<Enemy_Behaviour>().Enemy_E.SetActive(true);
             if (LevelNo == 2 && i == 0)
@@ -629,7 +629,7 @@ public class Game_Controller : MonoBehaviour
             string eventID = "Level_" + PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_Level").ToString();
             IntegrationManager.Instance.UpdateAnalytics("Level Status", "Completed", eventID, 1);
             PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-			GameObject loading = Instantiate (LoadingPrefab) as GameObject;
+			GameObject loading = Instantiate (LoadingPrefab);
 			loading.GetComponent<Loading>().levelName ("MainMenuZalrotro");
 			loading.gameObject.transform.SetParent (MainCanvas.transform, false);
 
@@ -670,7 +670,7 @@ public class Game_Controller : MonoBehaviour
     {
         StartCoroutine(GO_Fader());
 	
-		GameObject loading = Instantiate (LoadingPrefab) as GameObject;
+		GameObject loading = Instantiate (LoadingPrefab);
 		loading.GetComponent<Loading>().levelName ("MainMenuZalrotro");
 		loading.gameObject.transform.SetParent (MainCanvas.transform, false);
     }
@@ -680,7 +680,7 @@ public class Game_Controller : MonoBehaviour
         StartCoroutine(GO_Fader());		
         yield return new WaitForSeconds(3f);
 		
-        GameObject loading = Instantiate (LoadingPrefab) as GameObject;
+        GameObject loading = Instantiate (LoadingPrefab);
         loading.GetComponent<Loading>().levelName ("MainMenuZalrotro");
         loading.gameObject.transform.SetParent (MainCanvas.transform, false);
     }
@@ -689,7 +689,7 @@ public class Game_Controller : MonoBehaviour
         StartCoroutine(GO_Fader());
         yield return new WaitForSeconds(6f);
         if (GO_Chk == false) yield break;
-        GameObject loading = Instantiate (LoadingPrefab) as GameObject;
+        GameObject loading = Instantiate (LoadingPrefab);
         loading.GetComponent<Loading>().levelName ("MainMenuZalrotro");
         loading.gameObject.transform.SetParent (MainCanvas.transform, false);
     }

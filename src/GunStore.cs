@@ -201,7 +201,7 @@ public class GunStore : MonoBehaviour {
 				{
 					if(GC.buyFromCash(int.Parse(CurrentGunPrice.text)))
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.GetComponent<PopUp>().setPopUp("Congratulations!","You have successfully purchased\n"+CurrentGunName.text,"OK","ok");
 						po.transform.SetParent(GC.gameObject.transform,false);
 						
@@ -212,7 +212,7 @@ public class GunStore : MonoBehaviour {
 					}
 					else
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.name = "NotEnoughCash";
 						po.GetComponent<PopUp>().setPopUp("Insufficient Cash","Get contracts and earn more cash","OK","ok");
 						po.gameObject.transform.SetParent(GC.gameObject.transform,false);
@@ -223,7 +223,7 @@ public class GunStore : MonoBehaviour {
 				{
 					if(GC.buyFromGold(int.Parse(CurrentGunPrice.text)))
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.GetComponent<PopUp>().setPopUp("Congratulations!","You have successfully purchased\n"+CurrentGunName.text,"OK","ok");
 						po.transform.SetParent(GC.gameObject.transform,false);
 						
@@ -235,7 +235,7 @@ public class GunStore : MonoBehaviour {
 					}
 					else
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.name = "NotEnoughGold";
 						po.GetComponent<PopUp>().setPopUp("Insufficient Gold","Get contracts and earn more cash","OK","ok");
 						po.gameObject.transform.SetParent(GC.gameObject.transform,false);
@@ -247,7 +247,7 @@ public class GunStore : MonoBehaviour {
 			{
 				if(PlayerPrefs.GetString("Sniper_CurrentGunName") == CurrentGunName.text)
 				{
-					GameObject po = Instantiate(GC.popup) as GameObject;
+					GameObject po = Instantiate(GC.popup);
 					po.name = "equiped";
 					po.GetComponent<PopUp>().setPopUp("Already Equiped",CurrentGunName.text+" is already equiped","OK","ok");
 					po.gameObject.transform.SetParent(GC.gameObject.transform,false);
@@ -269,7 +269,7 @@ public class GunStore : MonoBehaviour {
 				{
 					if(GC.buyFromCash(int.Parse(CurrentGunPrice.text)))
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.GetComponent<PopUp>().setPopUp("Congratulations!","You have successfully purchased\n"+CurrentGunName.text,"OK","ok");
 						po.transform.SetParent(GC.gameObject.transform,false);
 						
@@ -279,7 +279,7 @@ public class GunStore : MonoBehaviour {
 					}
 					else
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.name = "NotEnoughCash";
 						po.GetComponent<PopUp>().setPopUp("Insufficient Cash","Get contracts and earn more cash","OK","ok");
 						po.gameObject.transform.SetParent(GC.gameObject.transform,false);
@@ -290,7 +290,7 @@ public class GunStore : MonoBehaviour {
 				{
 					if(GC.buyFromGold(int.Parse(CurrentGunPrice.text)))
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.GetComponent<PopUp>().setPopUp("Congratulations!","You have successfully purchased\n"+CurrentGunName.text,"OK","ok");
 						po.transform.SetParent(GC.gameObject.transform,false);
 						
@@ -303,7 +303,7 @@ public class GunStore : MonoBehaviour {
 					}
 					else
 					{
-						GameObject po = Instantiate(GC.popup) as GameObject;
+						GameObject po = Instantiate(GC.popup);
 						po.name = "NotEnoughGold";
 						po.GetComponent<PopUp>().setPopUp("Insufficient Gold","Get contracts and earn more cash","OK","ok");
 						po.gameObject.transform.SetParent(GC.gameObject.transform,false);
@@ -315,7 +315,7 @@ public class GunStore : MonoBehaviour {
 			{
 				if(PlayerPrefs.GetString("Rifle_CurrentGunName") == CurrentGunName.text)
 				{
-					GameObject po = Instantiate(GC.popup) as GameObject;
+					GameObject po = Instantiate(GC.popup);
 					po.name = "equiped";
 					po.GetComponent<PopUp>().setPopUp("Already Equiped",CurrentGunName.text+" is already equiped","OK","ok");
 					po.gameObject.transform.SetParent(GC.gameObject.transform,false);

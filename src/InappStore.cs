@@ -145,8 +145,7 @@ public class InappStore : MonoBehaviour
         doc.XmlResolver = null;
         doc.LoadXml(file);
         XmlNode docElement = doc.LastChild.LastChild;
-        int Total_packs_nodes = docElement.ChildNodes.Count;
-        this.total_packs = Total_packs_nodes;
+        this.total_packs = docElement.ChildNodes.Count;
         for (int i = 0; i < this.total_packs; i++)
         {
             XmlNode Packs = docElement.ChildNodes.Item(i);
@@ -181,9 +180,9 @@ public class InappStore : MonoBehaviour
                 for (int l = 0; l < this.total_gold_packs; l++)
                 {
                     XmlNode gold_podium = Packs.ChildNodes.Item(l);
-                    int totalnode2 = gold_podium.ChildNodes.Count;
+                    int totalnode = gold_podium.ChildNodes.Count;
                     this.gold[l] = new gold_packs();
-                    for (int m = 0; m < totalnode2; m++)
+                    for (int m = 0; m < totalnode; m++)
                     {
                         XmlNode gold_podiums = gold_podium.ChildNodes.Item(m);
                         if (gold_podiums.Name == "id")
@@ -205,9 +204,9 @@ public class InappStore : MonoBehaviour
                 for (int n = 0; n < this.total_offer_packs; n++)
                 {
                     XmlNode offer_podium = Packs.ChildNodes.Item(n);
-                    int totalnode3 = offer_podium.ChildNodes.Count;
+                    int totalnode = offer_podium.ChildNodes.Count;
                     this.offer[n] = new offer_packs();
-                    for (int o = 0; o < totalnode3; o++)
+                    for (int o = 0; o < totalnode; o++)
                     {
                         XmlNode offer_podiums = offer_podium.ChildNodes.Item(o);
                         if (offer_podiums.Name == "id")
@@ -229,9 +228,9 @@ public class InappStore : MonoBehaviour
                 for (int p = 0; p < this.total_featured_packs; p++)
                 {
                     XmlNode featured_podium = Packs.ChildNodes.Item(p);
-                    int totalnode4 = featured_podium.ChildNodes.Count;
+                    int totalnode = featured_podium.ChildNodes.Count;
                     this.featured[p] = new featured_packs();
-                    for (int q = 0; q < totalnode4; q++)
+                    for (int q = 0; q < totalnode; q++)
                     {
                         XmlNode featured_podiums = featured_podium.ChildNodes.Item(q);
                         if (featured_podiums.Name == "id")

@@ -44,13 +44,13 @@ public class PlayerLevels : MonoBehaviour {
 		doc.LoadXml (file);
 		XmlNode xpAllData = doc.LastChild.LastChild;
 		
-		int crx = xpAllData.ChildNodes.Count;
-		for (int i = 0 ; i < crx; i++) {
+		int levelCount = xpAllData.ChildNodes.Count;
+		for (int i = 0 ; i < levelCount; i++) {
 			
 			XmlNode level = xpAllData.ChildNodes.Item (i);
 			if(level.Name.Equals("xp_"+PlayerPrefs.GetInt("curr_lvl").ToString())){
-				int ccc = level.ChildNodes.Count;
-				for (int j = 0; j < ccc; j++) {
+				int infoCount = level.ChildNodes.Count;
+				for (int j = 0; j < infoCount; j++) {
 					XmlNode levelInfoNode = level.ChildNodes.Item (j);
 					if(levelInfoNode.Name == "xp_need"){
 						xpNeeded = System.Int32.Parse(levelInfoNode.InnerText);

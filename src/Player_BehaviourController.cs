@@ -934,7 +934,7 @@ public class Player_BehaviourController : MonoBehaviour
                 case State.Pistol:
                     Pistol_Muzzle.SetActive(true);
                     Pistol_Muzzle.GetComponent<ParticleSystem>().Play();
-                    B = Instantiate(Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation) as GameObject;
+                    B = Instantiate(Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation);
                     B.name = "BulletPistol";
                     B.GetComponent<Bullet_Move>().BT = Bullet_Move.BulletType.PistolBullet;
                     Play_Sound(PlayerSounds[4]);
@@ -943,7 +943,7 @@ public class Player_BehaviourController : MonoBehaviour
                 case State.Rifle:
                     Muzzles[WeaponNo].SetActive(true);
                     Muzzles[WeaponNo].GetComponent<ParticleSystem>().Play();
-                    B = Instantiate(Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation) as GameObject;
+                    B = Instantiate(Bullet, Bullet_FirePos.transform.position, gameObject.transform.rotation);
                     B.name = "BulletRifle";
                 Aim_Target();
                 switch (WeaponNo)

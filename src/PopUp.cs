@@ -164,7 +164,7 @@ public class PopUp : MonoBehaviour
             }
             else
             {
-                GameObject pop = (GameObject)Instantiate(FindObjectOfType<GameController>().popup);
+                GameObject pop = Instantiate(FindObjectOfType<GameController>().popup);
 
                 pop.GetComponent<PopUp>().setPopUp("Not Enough Gold", "Do you want to purchase Gold packs?", "YES", "nogold");
                 pop.transform.SetParent(FindObjectOfType<GameController>().gameObject.transform, false);
@@ -183,7 +183,7 @@ public class PopUp : MonoBehaviour
             }
             else
             {
-                GameObject pop = (GameObject)Instantiate(FindObjectOfType<GameController>().popup);
+                GameObject pop = Instantiate(FindObjectOfType<GameController>().popup);
                 pop.GetComponent<PopUp>().setPopUp("Not Enough Gold", "Do you want to purchase Gold packs?", "YES", "nogold");
                 pop.transform.SetParent(FindObjectOfType<GameController>().gameObject.transform, false);
                 closePopUp();
