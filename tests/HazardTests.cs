@@ -1,4 +1,4 @@
-// The stealth level's locks and hazards (J32–J38): passcode door, laptop hack, lock pick, lasers,
+// The stealth level's locks and hazards: passcode door, laptop hack, lock pick, lasers,
 // cameras, helicopter, dog; reached as StealthTests.Play does, from the main menu.
 using System.Linq;
 using UnityEngine;
@@ -20,7 +20,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J32_TheCardsCodeOpensThePassDoor()
+	public void TheCardsCodeOpensThePassDoor()
 	{
 		using (Session s = Play(2))
 		{
@@ -110,7 +110,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J33_FiveColumnsOnTargetHackTheCameras()
+	public void FiveColumnsOnTargetHackTheCameras()
 	{
 		using (Session s = Play(3))
 		{
@@ -149,7 +149,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J34_ThePinOnTargetPicksTheLock()
+	public void ThePinOnTargetPicksTheLock()
 	{
 		using (Session s = Play(1))
 		{
@@ -183,7 +183,7 @@ public class HazardTests
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J35_NightVisionShowsLasersAndFiveCutsDisarmThem(bool lastForgiven)
+	public void NightVisionShowsLasersAndFiveCutsDisarmThem(bool lastForgiven)
 	{
 		using (Session s = Play(5))
 		{
@@ -229,7 +229,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J36_CamerasSweepAndAHackedOneComesBackOnLater()
+	public void CamerasSweepAndAHackedOneComesBackOnLater()
 	{
 		using (Session s = Play(3))
 		{
@@ -251,7 +251,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J37_TheHelicopterCirclesASpottedPlayerUntilTheNearestCar()
+	public void TheHelicopterCirclesASpottedPlayerUntilTheNearestCar()
 	{
 		using (Session s = Play(4))
 		{
@@ -277,7 +277,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J38_TheDogPatrolsChasesAndBites()
+	public void TheDogPatrolsChasesAndBites()
 	{
 		using (Session s = Play(6))
 		{

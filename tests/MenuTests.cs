@@ -1,4 +1,4 @@
-// Jobs J1-J9: start, loading, ads settings download, menus, sound and music, currencies and XP,
+// Start, loading, ads settings download, menus, sound and music, currencies and XP,
 // energy, popups, rate and share; and the rules they rest on.
 using System;
 using System.Linq;
@@ -16,7 +16,7 @@ public class MenuTests
 	static float Alpha(Session s, string menu) { return s.Get<CanvasGroup>(menu).alpha; }
 
 	[Fact]
-	public void J1_StartShowsFirstRunHeaderOnMainMenu()
+	public void StartShowsFirstRunHeaderOnMainMenu()
 	{
 		using (Session s = new Session())
 		{
@@ -30,7 +30,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_LoadingFillsItsBarShowsAnInterstitialAndLoadsTheScene()
+	public void LoadingFillsItsBarShowsAnInterstitialAndLoadsTheScene()
 	{
 		using (Session s = new Session())
 		{
@@ -47,7 +47,7 @@ public class MenuTests
 		+ "<Home>false</Home><Replay>true</Replay><Exit>true</Exit></AdSettings></AdsData>";
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J3_AdsSettingsAreDownloadedFromTheUrlGivenOrTheErrorLogged(bool served)
+	public void AdsSettingsAreDownloadedFromTheUrlGivenOrTheErrorLogged(bool served)
 	{
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
@@ -73,7 +73,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_MenuButtonsOpenMenusBackReturnsAndExitQuits()
+	public void MenuButtonsOpenMenusBackReturnsAndExitQuits()
 	{
 		using (Session s = new Session())
 		{
@@ -120,7 +120,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_SoundAndMusicTogglesStoreTheSettingAndSilence()
+	public void SoundAndMusicTogglesStoreTheSettingAndSilence()
 	{
 		using (Session s = new Session())
 		{
@@ -137,7 +137,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_CashAndGoldCountUpToTheirNewTotals()
+	public void CashAndGoldCountUpToTheirNewTotals()
 	{
 		using (Session s = new Session())
 		{
@@ -161,7 +161,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_PlayingSpendsEnergyAndPurchaseNeedsCash()
+	public void PlayingSpendsEnergyAndPurchaseNeedsCash()
 	{
 		using (Session s = new Session())
 		{
@@ -235,7 +235,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_RateAndShareGoToTheStorePageAndTheShareStandIn()
+	public void RateAndShareGoToTheStorePageAndTheShareStandIn()
 	{
 		using (Session s = new Session())
 		{

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Seasons, levels, mission modes, daily tasks, results, tutorial and services: J10-J12, J19-J23.</summary>
+/// <summary>Seasons, levels, mission modes, daily tasks, results, tutorial and services.</summary>
 public class ProgressTests
 {
 	/// <summary>Stores what a run left behind (a level's result, play time, a day), then Main loads again.</summary>

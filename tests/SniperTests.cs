@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The sniper level (scene GamePlay): J24-J26 and the rules of GamePlayController, PauseMenu and PlayerDamage.</summary>
+/// <summary>The sniper level (scene GamePlay): play, pause and player damage, and the rules of GamePlayController, PauseMenu and PlayerDamage.</summary>
 public class SniperTests
 {
 	/// <summary>From the main menu, Mission modes' Play of the rifle (Primary) or shotgun (Support) series.</summary>

@@ -1,4 +1,4 @@
-// The stealth level (J27–J31, J39–J41), reached as a player does: main menu, Spring, a level.
+// The stealth level, reached as a player does: main menu, Spring, a level.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -40,7 +40,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J27_LevelStartPlacesTheDesign()
+	public void LevelStartPlacesTheDesign()
 	{
 		using (Session s = Play(4))
 		{
@@ -79,7 +79,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J28_TimerAlarmsThenRunsOut()
+	public void TimerAlarmsThenRunsOut()
 	{
 		using (Session s = Play(4))
 		{
@@ -115,7 +115,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J29_JoystickWalksRunsAndStances()
+	public void JoystickWalksRunsAndStances()
 	{
 		using (Session s = Play(4))
 		{
@@ -145,7 +145,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J29_StealthKillsEndTheFirstLevel()
+	public void StealthKillsEndTheFirstLevel()
 	{
 		using (Session s = Play(1))
 		{
@@ -184,7 +184,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J30_APistolKillCounts()
+	public void APistolKillCounts()
 	{
 		using (Session s = Play(4))
 		{
@@ -227,7 +227,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J31_GuardsPatrolSeeChaseAndAttack()
+	public void GuardsPatrolSeeChaseAndAttack()
 	{
 		using (Session s = Play(4))
 		{
@@ -274,7 +274,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J39_PickupsArmPayHealAndTheKeyEndsTheLevel()
+	public void PickupsArmPayHealAndTheKeyEndsTheLevel()
 	{
 		using (Session s = Play(1))
 		{
@@ -310,7 +310,7 @@ public class StealthTests
 	[InlineData(3, "enter Player CCTV/Move/EnemyEyes_(1)/FarCollision", 600, true)]
 	[InlineData(3, "enter Player CCTV/Move/EnemyEyes_(1)/FarCollision", 50, false)]
 	[InlineData(5, "enter Player Laser0", 600, true)]
-	public void J40_ContinueAfterACatchAndFailAgain(int level, string caught, int cash, bool paid)
+	public void ContinueAfterACatchAndFailAgain(int level, string caught, int cash, bool paid)
 	{
 		using (Session s = Play(level, cash: cash))
 		{
@@ -330,7 +330,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J40_PauseResumeRestartAndMenu()
+	public void PauseResumeRestartAndMenu()
 	{
 		using (Session s = Play(4))
 		{
@@ -346,7 +346,7 @@ public class StealthTests
 	}
 
 	[Fact]
-	public void J41_FirstIntroEventsThenTheCameraFollows()
+	public void FirstIntroEventsThenTheCameraFollows()
 	{
 		using (Session s = Play(1, intro: false))
 		{

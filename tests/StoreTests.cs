@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Stores and offers: J13-J18.</summary>
+/// <summary>Stores and offers.</summary>
 public class StoreTests
 {
 	/// <summary>A session whose saved prefs (key, value, ...) are in place before Main opens.</summary>
