@@ -20,22 +20,21 @@ namespace UnityEngine
 	}
 	public class Sprite : Object { public Texture2D texture; public static Sprite Create(Texture2D t, Rect r, Vector2 pivot, float pixelsPerUnit) { return new Sprite { texture = t }; } }
 	public class Material : Object { public Color color = Color.white; public Texture mainTexture; }
-	public class AudioClip : Object { public float length; }
+	public class AudioClip : Object { }
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 	}
-	public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
-	public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
-	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; public Vector3 center; }
+	public class BoxCollider : Collider { }
+	public class SphereCollider : Collider { }
+	public class CapsuleCollider : Collider { }
 
 	public class Collision
 	{
 		public Collision(GameObject other, Collider col) { gameObject = other; collider = col; }
 		public GameObject gameObject { get; private set; }
 		public Collider collider { get; private set; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public static class Physics
@@ -46,14 +45,11 @@ namespace UnityEngine
 			return Host.ActiveObjects().SelectMany(g => g.GetComponents<Collider>())
 				.Where(c => c.enabled && Vector3.Distance(c.transform.position, position) <= radius).ToArray();
 		}
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius); }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material(), sharedMaterial;
-		public Material[] materials = new Material[0];
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
@@ -63,26 +59,19 @@ namespace UnityEngine
 		public void SetPosition(int i, Vector3 p) { if (i >= positions.Length) Array.Resize(ref positions, i + 1); positions[i] = p; }
 	}
 
-	public class Camera : Behaviour
-	{
-		public float fieldOfView = 60f;
-		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
-	}
+	public class Camera : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		public bool isPlaying;
 		/// <summary>What it was told to play, last first.</summary>
 		public List<AudioClip> played = new List<AudioClip>();
 		public void Play() { isPlaying = true; if (clip != null) played.Insert(0, clip); }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { played.Insert(0, c); }
-		public void PlayOneShot(AudioClip c, float volume) { PlayOneShot(c); }
 	}
 
 	public class Animator : Behaviour
@@ -90,23 +79,14 @@ namespace UnityEngine
 		/// <summary>The parameters it was told, by name; a trigger is true until it is reset.</summary>
 		public Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public float speed = 1f;
-		public bool applyRootMotion;
-		public string playing;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters[name] = false; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void Play(string state) { playing = state; }
-		public void Play(string state, int layer) { playing = state; }
-		public void CrossFade(string state, float t) { playing = state; }
-		public void Rebind() { parameters.Clear(); }
 	}
 
-	public class AnimationState { public float speed = 1f, time, length = 1f; public string name; }
+	public class AnimationState { public float speed = 1f; public string name; }
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -115,13 +95,7 @@ namespace UnityEngine
 		{
 			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; }
 		}
-		public bool Play() { return true; }
 		public bool Play(string name) { playing = name; return true; }
-		public void CrossFade(string name) { playing = name; }
-		public void CrossFade(string name, float t) { playing = name; }
-		public void Stop() { playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
-		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public class ParticleSystem : Component
@@ -135,27 +109,19 @@ namespace UnityEngine
 
 	public class NavMeshAgent : MonoBehaviour
 	{
-		public float speed = 3.5f, stoppingDistance, angularSpeed = 120f, acceleration = 8f;
-		public bool isStopped, updateRotation = true;
+		public float speed = 3.5f, stoppingDistance;
 		Vector3 target;
 		bool hasPath;
-		public Vector3 destination { get { return target; } set { SetDestination(value); } }
-		public bool SetDestination(Vector3 p) { target = p; hasPath = true; isStopped = false; return true; }
+		public bool SetDestination(Vector3 p) { target = p; hasPath = true; return true; }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0f; } }
-		public void Stop() { isStopped = true; }
-		public void Resume() { isStopped = false; }
-		public void ResetPath() { hasPath = false; }
-		public bool hasPathNow { get { return hasPath; } }
-		public Vector3 velocity;
 		/// <summary>Moves straight toward the destination at speed.</summary>
 		void Update()
 		{
-			if (!hasPath || isStopped || remainingDistance <= stoppingDistance) { velocity = Vector3.zero; return; }
+			if (!hasPath || remainingDistance <= stoppingDistance) return;
 			Vector3 before = transform.position;
 			Vector3 flat = new Vector3(target.x, before.y, target.z);
 			transform.position = Vector3.MoveTowards(before, flat, speed * Time.deltaTime);
-			if (updateRotation && (flat - before).sqrMagnitude > 0f) transform.LookAt(flat);
-			velocity = Time.deltaTime > 0f ? (transform.position - before) / Time.deltaTime : Vector3.zero;
+			if ((flat - before).sqrMagnitude > 0f) transform.LookAt(flat);
 		}
 	}
 	public class NavMeshObstacle : Behaviour { public bool carving; public float carvingTimeToStationary; }

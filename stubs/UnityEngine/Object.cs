@@ -26,11 +26,9 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && this == null; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object obj) { Host.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Host.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
@@ -47,7 +45,6 @@ namespace UnityEngine
 		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{ return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Instantiate(original, parent); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
@@ -65,9 +62,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) { this.name = name; AddComponent(typeof(Transform)); Host.Register(this); }
-		public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -76,7 +71,6 @@ namespace UnityEngine
 		{
 			get { Transform p = transform.parent; return active && !prefab && (p == null || p.gameObject.activeInHierarchy); }
 		}
-		public bool isStatic;
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
@@ -84,7 +78,6 @@ namespace UnityEngine
 			active = value;
 			Host.ActiveChanged(this, was);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type)
 		{
@@ -98,25 +91,17 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			return Host.Hierarchy(this).Where(g => includeInactive || g.activeInHierarchy)
 				.SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
@@ -150,7 +135,6 @@ namespace UnityEngine
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.ActiveObjects().Where(g => g.tag == tag).ToArray(); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 
 	public class Component : Object
@@ -161,20 +145,13 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public void SendMessage(string method) { go.SendMessage(method); }
-		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { go.SendMessage(method, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { go.SendMessage(method, value, options); }
 		public void SendMessageUpwards(string method, SendMessageOptions options) { go.SendMessageUpwards(method, options); }
-		public void BroadcastMessage(string method) { go.BroadcastMessage(method); }
 	}
 
 	public class Behaviour : Component
@@ -202,15 +179,10 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, e, method);
 		}
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(c => c == routine); }
 		public void StopCoroutine(string method) { Host.StopCoroutines(c => c.owner == this && c.method == method); }
 		public void StopAllCoroutines() { Host.StopCoroutines(c => c.owner == this); }
 
 		public void Invoke(string method, float time) { Host.invokes.Add(new Host.Pending { owner = this, method = method, at = Time.time + time }); }
-		public void InvokeRepeating(string method, float time, float repeat)
-		{ Host.invokes.Add(new Host.Pending { owner = this, method = method, at = Time.time + time, repeat = repeat }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(p => p.owner == this); }
 		public void CancelInvoke(string method) { Host.invokes.RemoveAll(p => p.owner == this && p.method == method); }
-		public bool IsInvoking(string method) { return Host.invokes.Any(p => p.owner == this && p.method == method); }
 	}
 }

@@ -15,9 +15,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeScale = 1f, fixedDeltaTime = 0.02f;
 		internal static float levelLoadTime;
-		public static int frameCount { get { return Host.Frame; } }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt; unscaledTime += dt;
@@ -31,9 +29,6 @@ namespace UnityEngine
 		public static void Log(object message) { Host.Log(message == null ? "Null" : message.ToString()); }
 		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Log(e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class PlayerPrefs
@@ -57,8 +52,6 @@ namespace UnityEngine
 		}
 		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
 		static string Unescape(string s) { return s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\"); }
-		/// <summary>Forgets what was read, so the next use reads the file of the current data folder.</summary>
-		public static void Reload() { values = null; }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -78,13 +71,11 @@ namespace UnityEngine
 		public static string GetString(string key, string def) { return Get(key) ?? def; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public class TextAsset : Object
 	{
 		public string text;
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public static class Resources
@@ -95,7 +86,6 @@ namespace UnityEngine
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class Application
@@ -126,9 +116,7 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame() { up.Clear(); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return up.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 	}
 
 	public static class Screen
@@ -149,10 +137,9 @@ namespace UnityEngine
 		internal string scene;
 		public bool isDone;
 		public float progress;
-		public bool allowSceneActivation = true;
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<string> task;
@@ -173,8 +160,6 @@ namespace UnityEngine
 			}
 		}
 		public string data { get { return text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-		public void Dispose() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

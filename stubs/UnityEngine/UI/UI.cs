@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition, sizeDelta = new Vector2(100, 100), offsetMin, offsetMax, anchorMin, anchorMax, pivot;
+		public Vector2 sizeDelta = new Vector2(100, 100), offsetMin, offsetMax;
 		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 		internal void Take(Transform t)
 		{
@@ -32,7 +32,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction a) { listeners.Add(a); }
-		public void RemoveListener(UnityAction a) { listeners.Remove(a); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
@@ -41,8 +40,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> a) { listeners.Add(a); }
-		public void RemoveListener(UnityAction<T0> a) { listeners.Remove(a); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 v) { foreach (UnityAction<T0> a in listeners.ToArray()) a(v); }
 	}
 }
@@ -61,8 +58,6 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 		/// <summary>The alpha that the last CrossFadeAlpha faded to.</summary>
 		public float crossFadeAlpha = 1f;
-		public bool raycastTarget = true;
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { crossFadeAlpha = alpha; }
 	}
 	public class MaskableGraphic : Graphic { }
@@ -74,7 +69,6 @@ namespace UnityEngine.UI
 		/// <summary>As in Unity: the sprite shown, the override if one is set, else sprite.</summary>
 		public Sprite overrideSprite { get { return _overrideSprite != null ? _overrideSprite : sprite; } set { _overrideSprite = value; } }
 		public float fillAmount = 1f;
-		public bool preserveAspect, fillClockwise;
 	}
 
 	public class Selectable : MonoBehaviour
@@ -111,7 +105,6 @@ namespace UnityEngine.UI
 	}
 	public class ToggleGroup : MonoBehaviour
 	{
-		public bool allowSwitchOff;
 		List<Toggle> toggles = new List<Toggle>();
 		public void RegisterToggle(Toggle t) { if (!toggles.Contains(t)) toggles.Add(t); }
 		/// <summary>Turns the group's other toggles off.</summary>
@@ -122,19 +115,16 @@ namespace UnityEngine.UI
 		[Serializable]
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue, maxValue = 1f;
 		float _value;
 		public float value { get { return _value; } set { if (_value == value) return; _value = value; onValueChanged.Invoke(value); } }
 	}
 	public class ScrollRect : MonoBehaviour
 	{
 		public RectTransform content;
-		public bool horizontal = true, vertical = true;
-		public float horizontalNormalizedPosition, verticalNormalizedPosition;
-		public Vector2 velocity;
+		public float horizontalNormalizedPosition;
 	}
 	public class LayoutGroup : MonoBehaviour { }
-	public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize = new Vector2(100, 100), spacing; }
+	public class GridLayoutGroup : LayoutGroup { }
 }
 
 // The game names these namespaces in its using lines and uses none of their types.
