@@ -76,7 +76,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		/// <summary>The parameters it was told, by name; a trigger is true until it is reset.</summary>
+		/// <summary>The parameters it was told, by name; a trigger stays true.</summary>
 		public Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public float speed = 1f;
 		public void SetBool(string name, bool value) { parameters[name] = value; }

@@ -31,7 +31,7 @@ namespace UnityEngine
 		internal static int loadedLevel;
 		internal static string loadedLevelName = "";
 
-		internal class Pending { public MonoBehaviour owner; public string method; public float at, repeat; }
+		internal class Pending { public MonoBehaviour owner; public string method; public float at; }
 		class Contact { public GameObject a, b; public bool trigger; }
 
 		// ---- the world ----
@@ -349,7 +349,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live) if (Alive(b)) Call(b, "Update", null);
 			foreach (Pending p in invokes.Where(p => Time.time >= p.at).ToArray())
 			{
-				if (p.repeat > 0f) p.at += p.repeat; else invokes.Remove(p);
+				invokes.Remove(p);
 				if (!p.owner.destroyed && p.owner.go.activeInHierarchy) Invoke(p.owner, p.method, null);
 			}
 			RunCoroutines(false);

@@ -13,12 +13,11 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeScale = 1f, fixedDeltaTime = 0.02f;
+		public static float deltaTime, time, timeScale = 1f, fixedDeltaTime = 0.02f;
 		internal static float levelLoadTime;
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt; unscaledTime += dt;
 			deltaTime = dt * timeScale; time += deltaTime;
 			fixedDeltaTime = 0.02f * timeScale;
 		}
