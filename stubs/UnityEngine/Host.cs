@@ -210,7 +210,7 @@ namespace UnityEngine
 		}
 
 		// ---- instantiate ----
-		internal static Object Instantiate(Object original, Transform parent)
+		internal static Object Instantiate(Object original)
 		{
 			GameObject src = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Dictionary<object, object> map = new Dictionary<object, object>();
@@ -224,7 +224,6 @@ namespace UnityEngine
 					if (p.Key is Component && !(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
 				foreach (KeyValuePair<object, object> p in map.ToArray())
 					if (p.Key is Transform) { Transform a = (Transform)p.Key, b = (Transform)p.Value; b.localPosition = a.localPosition; b.localRotation = a.localRotation; b.localScale = a.localScale; }
-				if (parent != null) copy.transform.SetParent(parent, false);
 			}
 			finally { suspend--; }
 			if (suspend == 0) Activate(Hierarchy(copy).ToArray());

@@ -34,11 +34,11 @@ namespace UnityEngine
 			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null); }
-		public static Object Instantiate(Object original) { return Host.Instantiate(original, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original); }
+		public static Object Instantiate(Object original) { return Host.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object o = Host.Instantiate(original, null);
+			Object o = Host.Instantiate(original);
 			Transform t = o is Component ? ((Component)o).transform : ((GameObject)o).transform;
 			t.position = position; t.rotation = rotation;
 			return o;
